@@ -21,6 +21,13 @@ namespace Module
         /// 竖直走势图
         /// </summary>
         VERTICAL,
-        CHART
+        CHART,
+        // 调用方使用的名称
+        Horizontal = HORIZONTAL,
+        Vertical = VERTICAL,
+        Curve = CHART,
+        GDI_L = HORIZONTAL,
+        GDI_V = VERTICAL,
+        GDI_S = CHART
     }
 }

@@ -1,6 +1,6 @@
 using System;
 using System.Collections.Generic;
-using DeviceModel;
+using static Module.DeviceModel;
 
 namespace Module
 {

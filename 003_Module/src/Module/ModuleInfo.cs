@@ -1,7 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Drawing;
-using DeviceModel;
+using static Module.DeviceModel;
 
 /// <summary>
 /// 可视化图形数据结构,为了更好的持久化保存,这些对象结构唯一不能修改！！！！！
