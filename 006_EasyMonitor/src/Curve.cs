@@ -1,6 +1,8 @@
 using System.Collections.Generic;
 using System.Drawing;
 
+namespace TH_Monitor
+{
 public class Curve
 {
     bool m_show = false;//是否显示
@@ -83,4 +85,5 @@ public class Curve
         }
 
     }
+}
 }

@@ -1,3 +1,5 @@
+namespace TH_Monitor
+{
 /// <summary>
 /// 数据点
 /// </summary>
@@ -18,4 +20,5 @@ public class CurvePoint
         get { return m_time; }
         set { m_time = value; }
     }
+}
 }

@@ -4,7 +4,6 @@ using System.Drawing;
 using System.Data;
 using System.Data.SqlClient;
 using System.Windows.Forms;
-using S7;
 using DataCentre;
 using System.IO;
 using Module;

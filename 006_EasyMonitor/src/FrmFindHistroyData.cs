@@ -5,7 +5,7 @@ using System.Globalization;
 using System.Text;
 using System.Windows.Forms;
 using Module;
-using Module.DeviceModel;
+using static Module.DeviceModel;
 using Lauguage;
 
 namespace EasyMonitor

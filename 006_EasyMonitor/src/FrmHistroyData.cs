@@ -7,7 +7,6 @@ using Module;
 using DataCentre;
 using System.Drawing.Printing;
 using Tools;
-using Microsoft.Reporting.WinForms;
 using System.Text;
 using System.Drawing.Drawing2D;
 using System.Windows.Forms.DataVisualization.Charting;

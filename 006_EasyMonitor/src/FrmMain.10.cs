@@ -4,7 +4,6 @@ using System.Windows.Forms;
 using Tools;
 using System.Data.SqlClient;
 using Lauguage;
-using ThoughtWorks.QRCode.Codec;
 namespace EasyMonitor
 {
     public partial class FrmMain : Form
@@ -756,7 +755,7 @@ namespace EasyMonitor
             if (tool_Sub_DisableSleep.Checked)
             {
                 tool_Sub_DisableSleep.Checked = false;
-                this.ResotreSleep();
+                ResotreSleep();
             }
             else
             {
@@ -771,7 +770,7 @@ namespace EasyMonitor
             {
                 tool_Sub_DisableDisplay.Checked = false;
                 // Unchecking this option also calls ResotreSleep.
-                this.ResotreSleep();
+                ResotreSleep();
             }
             else
             {

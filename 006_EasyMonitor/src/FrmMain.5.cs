@@ -15,7 +15,6 @@ using Tools;
 using Module;
 using Lauguage;
 using DataCentre;
-using ThoughtWorks.QRCode.Codec;
 using System.Reflection;
 
 namespace EasyMonitor

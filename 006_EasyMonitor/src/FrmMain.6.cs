@@ -7,34 +7,18 @@ using System.Linq;
 using System.Windows.Forms;
 using System.Threading;
 using Tools;
-using EasyMonitor.Module;
-using EasyMonitor.Lauguage;
-using Minoto.SMS.Model;
-using Minoto.SMS.Helper;
+using Module;
+using Lauguage;
 using System.Security.Cryptography;
-using ThoughtWorks.QRCode.Codec;
-using Minoto.HttpDemo;
 using System.Diagnostics;
 
 using System.Management;
-using ThoughtWorks.QRCode.Codec.Data;
 
 namespace EasyMonitor
 {
     public partial class FrmMain : Form
     {
 
-        public FrmMain()
-        {
-            InitializeComponent();
-            EasyMonitor.Module.GraphicsElement.MYMainForm = this;
-            SynDev.SynDevUpdate += new SynDevEventHandle(SynDev_SynDevUpdate);
-            SynAlarm.SynDevEmailUpdate += new SynDevEventHandle(SynAlarm_SynDevEmailUpdate);
-            SynAlarm.SynTelUpdate += new SynDevEventHandle(SynAlarm_SynTelUpdate);
-
-            MyNetWork.UpdateDev += new EventHandler(Mh_UpdateDev);
-            autoDownload.DownloadStatus += autoDownload_DownloadStatus;
-        }
         #region//上传线程人口
         /// <summary>
         /// This is the upload worker. It does one upload at start, then checks once a second while

@@ -444,6 +444,7 @@ namespace EasyMonitor
             // culture.
             this.rs = new System.ComponentModel.ComponentResourceManager(typeof(FrmMain));
             this.InitializeComponent();
+            Module.GraphicsElement.MYMainForm = this;
             this.menu_Chian.CheckState = System.Windows.Forms.CheckState.Checked;
             this.menu_English.CheckState = System.Windows.Forms.CheckState.Unchecked;
             if (null != Program.Param && 1 == Program.Param.Language)

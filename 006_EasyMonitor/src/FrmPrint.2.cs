@@ -3,7 +3,7 @@ using System.Windows.Forms;
 using System.Drawing.Printing;
 using Tools;
 using Module;
-using Language;
+using Lauguage;
 
 namespace EasyMonitor
 {

@@ -1,5 +1,5 @@
 using System.Windows.Forms;
-using Language;
+using Lauguage;
 
 namespace EasyMonitor
 {

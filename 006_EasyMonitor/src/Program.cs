@@ -2,9 +2,9 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Windows.Forms;
-using EasyMonitor.Lauguage;
+using Lauguage;
 using System.Threading;
-using EasyMonitor.Module;
+using Module;
 using Tools;
 using System.IO;
 using System.Diagnostics;
@@ -117,26 +117,22 @@ namespace EasyMonitor
             SetForegroundWindow(p2.MainWindowHandle);
         }
         static public string Ver = Lan.GetEn("Trial Version");        //软件版本
+        static public Form frm;               //当前主窗体
+        static public Lan lan;                //语言
+        static public string DefaultPath;     //当前工程文件路径
         static public string UserName;//用户名
         static public int TimeOut;            //超时时间
         static public int Interval;           //测量时间间隔
         static public DateTime TimeEnd;       //截至时间
         static public string CurName = "Curve";
         static public string BackName = "Back";
-        static public PowerModel PUser;       //锁定菜单用户成员
 
         static public FrmErrorLog ErrorDlg;
-        static public System.Collections.Generic.SortedList<string, Equipment> Equip = new SortedList<string, Equipment>(); //设备类型库
         static public Config Param = new Config();     //图形文件结构
-        static public Storage DownLoadMode;  //下传模式
-        static public List<ItemValue> DownItems = new List<ItemValue>(); //下载时间表（用于历史曲线）
-        static public MySqlDataCentre MyData=new MySqlDataCentre();//数据缓存
         static public bool MainMenuStatus = true;//左边菜单状态
-        static public List<ProductInfo> ProductList;//产品型号列表
-        static public User UserInfo = new User();//用户信息
+        static public UserInfo UserInfo = new UserInfo();//用户信息
         static public int BeepStatus = 0;//蜂鸣器状态 0未初始化 1打开 2关闭
 
-        static public GpsData Gps = new GpsData();
 
         static public string Company;//查询出的授权公司端
         static public string SysID;//查询出的系统ID串码
@@ -148,11 +144,9 @@ namespace EasyMonitor
 
         static public int StudlyCaps = 100000;//防止盗用产商ID
 
-        static public ShortCut Short = new ShortCut();//快捷键设置
 
         static public int KeyCode = -1;
 
-        static public Com com;//启动加载的COM
 
         /// <summary>
         /// Writes one timestamped line to Log/&lt;DevID&gt;.log under the startup folder. Open true
