@@ -23,7 +23,6 @@ namespace EasyMonitor
         private ReportViewer reptView_History;
         private BindingSource HistoryDataBindingSource;
         private dsHistory dsHistory;
-        private Microsoft.Reporting.WinForms.Internal.Soap.ReportingServices2005.Execution.ReportExecutionService reportExecutionService1;
         DataTable dtHumiture = new DataTable();
         private IContainer components = null;
 
@@ -124,7 +123,6 @@ namespace EasyMonitor
             this.HistoryDataBindingSource = new BindingSource(this.components);
             this.dsHistory = new dsHistory();
             this.reptView_History = new ReportViewer();
-            this.reportExecutionService1 = new Microsoft.Reporting.WinForms.Internal.Soap.ReportingServices2005.Execution.ReportExecutionService();
             ((ISupportInitialize)(this.HistoryDataBindingSource)).BeginInit();
             ((ISupportInitialize)(this.dsHistory)).BeginInit();
             this.SuspendLayout();
@@ -147,16 +145,6 @@ namespace EasyMonitor
             this.reptView_History.LocalReport.DataSources.Add(reportDataSource1);
             this.reptView_History.LocalReport.ReportEmbeddedResource = "EasyMonitor.Report.rpt_History.rdlc";
             this.reptView_History.Name = "reptView_History";
-            // 
-            // reportExecutionService1
-            // 
-            this.reportExecutionService1.Credentials = null;
-            this.reportExecutionService1.ExecutionHeaderValue = null;
-            this.reportExecutionService1.PrintControlClsidHeaderValue = null;
-            this.reportExecutionService1.ServerInfoHeaderValue = null;
-            this.reportExecutionService1.TrustedUserHeaderValue = null;
-            this.reportExecutionService1.Url = "http://localhost/ReportServer/ReportExecution2005.asmx";
-            this.reportExecutionService1.UseDefaultCredentials = false;
             // 
             // frmReportHistory
             // 
