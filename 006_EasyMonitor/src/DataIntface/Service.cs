@@ -35,10 +35,13 @@ namespace EasyMonitor.DataIntface
     }
 
     /// <summary>
-    /// 服务返回的一条数据，字段与 Models.RealTimeData 相同
+    /// 服务返回的一条数据
     /// </summary>
     [XmlType(Namespace = "http://tempuri.org/")]
-    public class RealTimeData : Models.RealTimeData
+    public class RealTimeData
     {
+        public string EquiptID;
+        public System.DateTime ReadTime;
+        public float CH1, CH2, CH3, CH4, CH5, CH6;
     }
 }
