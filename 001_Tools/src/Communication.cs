@@ -153,6 +153,11 @@ namespace Tools
         /// sending client was bound to.
         /// </summary>
         private static int listenPort = 1025;                   //固定死监听端口
+        /// <summary>
+        /// Destination of the $identify broadcast. The program sets it from Config.BroadcastAddress,
+        /// whose default is this same value.
+        /// </summary>
+        public static string BroadcastAddress = "255.255.255.255";   //广播地址
         private static IPEndPoint ipEndPoint = null;
         private static IPEndPoint  remoteEP = null;
 
@@ -164,7 +169,7 @@ namespace Tools
             {
                 InitBroadCast();
             }
-            IPEndPoint rpoint = new IPEndPoint(IPAddress.Parse("255.255.255.255"), listenPort);
+            IPEndPoint rpoint = new IPEndPoint(IPAddress.Parse(BroadcastAddress), listenPort);
             byte[] VtBuf = Encoding.Default.GetBytes(BROADCAST_CMD);
             udp_Broadcast.Send(VtBuf, VtBuf.Length, rpoint);
         }

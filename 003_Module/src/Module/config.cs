@@ -129,6 +129,7 @@ namespace Module
       
         private bool m_EnableEth;
         private int m_EthPort;
+        private string m_BroadcastAddress;
         private bool m_DevOffLineAlarm;
         private string m_QYID;
         private string m_InterfaceAddress;
@@ -186,6 +187,7 @@ namespace Module
             this.m_WebPort = 80;
             this.m_RemotePort = 0x3e7;
             this.m_EthPort = 8384;
+            this.m_BroadcastAddress = "255.255.255.255";
             this.m_Language = 0;
             this.m_PageCount = 50;
             this.m_DefaultAccount = true;
@@ -472,6 +474,15 @@ namespace Module
         {
             get { return m_EthPort; }
             set { m_EthPort = value; }
+        }
+
+        /// <summary>
+        /// Where the device discovery ($identify) is sent; copied to Tools.Communication.BroadcastAddress.
+        /// </summary>
+        public string BroadcastAddress
+        {
+            get { return m_BroadcastAddress; }
+            set { m_BroadcastAddress = value; }
         }
 
         public bool UpdateDevToDB
