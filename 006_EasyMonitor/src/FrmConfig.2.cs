@@ -468,7 +468,7 @@ namespace EasyMonitor
         /// The MemoryStream is kept open on purpose. Image.FromStream needs its stream for as long
         /// as the image is used. A null array gives null.
         /// </summary>
-        public System.Drawing.Image GetImageData(byte[] bytes)
+        public static System.Drawing.Image GetImageData(byte[] bytes)
         {
             if (bytes == null) return null;
             else
