@@ -74,6 +74,14 @@ namespace EasyMonitor
         #endregion
 
         /// <summary>
+        /// The input check of this dialog: at least two devices and a range in order.
+        /// </summary>
+        internal string Check()
+        {
+            return CheckInput(lst_Equip, 2, dpStart.Value, dpEnd.Value);
+        }
+
+        /// <summary>
         /// Builds the comparison table of the ticked devices.
         /// </summary>
         internal DataTable LoadCompare()
@@ -99,7 +107,7 @@ namespace EasyMonitor
 
         private void btn_Find_Click(object sender, EventArgs e)
         {
-            string err = CheckInput(lst_Equip, 2, dpStart.Value, dpEnd.Value);
+            string err = Check();
             if (err != null)
             {
                 MessageBox.Show(err, Lan.GetEn("提示"), MessageBoxButtons.OK, MessageBoxIcon.Information);
