@@ -16,21 +16,25 @@ using Xunit;
 namespace EasyMonitor.Tests
 {
     /// <summary>
-    /// Issue 7 data dialogs. Tests with Category=DB need the SQL CE stand-in (DataBaseType 2).
+    /// Issue 7 data dialogs; the database ones on a new SQL CE (DataBaseType 2) file each.
     /// </summary>
-    public class DataDialogTests
+    [Collection("Program.Param")]
+    public class DataDialogTests : IDisposable
     {
+        readonly string db = Path.Combine(Path.GetTempPath(), "em-dd-" + Guid.NewGuid().ToString("N") + ".sdf");
         static readonly DateTime Day = new DateTime(2024, 5, 1);
         readonly ModuleInfo devA = new ModuleInfo { Key = "DEV-A", DevName = "冷库A", Address = 1 };
         readonly ModuleInfo devB = new ModuleInfo { Key = "DEV-B", DevName = "冷库B", Address = 2 };
 
         public DataDialogTests()
         {
-            Program.Param.Controls.Clear();
+            Program.Param = new Config();
             Program.Param.Controls.Add(devA.Key, devA);
             Program.Param.Controls.Add(devB.Key, devB);
-            lock (FrmMain.SaveDataBuff) FrmMain.SaveDataBuff.Clear();
+            FrmMain.SaveDataBuff.Clear();
         }
+
+        public void Dispose() { File.Delete(db); }
 
         /// <summary>A 256-byte segment reply as a logger sends it: n records from offset 4, CRC last.</summary>
         static byte[] Segment(params byte[][] records)
@@ -52,7 +56,7 @@ namespace EasyMonitor.Tests
         void FillDatabase()
         {
             Program.Param.DataBaseType = 2;
-            Program.Param.ConnectionString = "Data Source=" + Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N") + ".sdf");
+            Program.Param.ConnectionString = "Data Source=" + db;
             FrmDownLoad.SaveRecords(Segment(Rec(10, 0, 600, 250), Rec(10, 1, 610, 251), new byte[] { 24, 5, 2, 10, 0, 0, 2, 88, 0, 250 }), 4, 3, devA);
             FrmDownLoad.SaveRecords(Segment(Rec(10, 0, 500, 0xFF9C)), 4, 1, devB);
             BLLHistoryData bll = new BLLHistoryData(Program.Param.DataBaseType, Program.Param.ConnectionString);
@@ -119,7 +123,7 @@ namespace EasyMonitor.Tests
             }
         }
 
-        [Fact, Trait("Category", "DB")]
+        [Fact]
         public void Compare_TwoDevicesOverADay_OneRowPerTimeWithBothDevices()
         {
             FillDatabase();
@@ -138,7 +142,7 @@ namespace EasyMonitor.Tests
             }
         }
 
-        [Fact, Trait("Category", "DB")]
+        [Fact]
         public void AlarmReport_ShowsTheAlarmRowsOfBothDevices()
         {
             FillDatabase();
@@ -151,12 +155,16 @@ namespace EasyMonitor.Tests
             }
         }
 
-        [Fact, Trait("Category", "DB")]
+        [Fact]
         public void Upload_ADayOfHistory_PostsTheDaysRecordsToThePlatform()
         {
             FillDatabase();
             Program.Param.QYID = "QY1";
             List<string> bodies = new List<string>();
+            System.Net.Sockets.TcpListener free = new System.Net.Sockets.TcpListener(IPAddress.Loopback, 0);
+            free.Start();
+            Properties.Settings.Default["JsonBaseURL"] = "http://127.0.0.1:" + ((IPEndPoint)free.LocalEndpoint).Port + "/Service/";
+            free.Stop();
             using (HttpListener listener = new HttpListener())
             {
                 listener.Prefixes.Add(Properties.Settings.Default.JsonBaseURL);
