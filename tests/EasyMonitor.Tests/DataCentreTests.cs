@@ -9,6 +9,7 @@ namespace EasyMonitor.Tests
 {
     /// <summary>DataCentre through the BLL classes on the SQL CE backend (DataBaseType 2), each test
     /// on a new database file that gets its tables from the shipped Schema.sql.</summary>
+    [Collection("Program.Param")]
     public class DataCentreTests : IDisposable
     {
         private readonly string dir = Path.Combine(Path.GetTempPath(), "em-db-" + Guid.NewGuid().ToString("N"));
