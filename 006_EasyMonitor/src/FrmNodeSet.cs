@@ -28,7 +28,7 @@ namespace EasyMonitor
 
         public string NodeNumber, NodeName, Address, Drug, Type;
         // 正在编辑的节点，新建时为 null
-        internal NodeInfo m_Node;
+        private NodeInfo m_Node;
 
         public FrmNodeSet()
         {
@@ -40,6 +40,12 @@ namespace EasyMonitor
         /// </summary>
         public DialogResult EditNode(NodeInfo node)
         {
+            LoadNode(node);
+            return ShowDialog();
+        }
+
+        internal void LoadNode(NodeInfo node)
+        {
             m_Node = node;
             txt_Number.Text = node.Number;
             txt_Number.ReadOnly = true;
@@ -47,7 +53,6 @@ namespace EasyMonitor
             txt_Address.Text = node.Address;
             txt_Drug.Text = node.Drug;
             txt_Type.Text = node.Type;
-            return ShowDialog();
         }
 
         private void btn_OK_Click(object sender, EventArgs e)
