@@ -19,3 +19,5 @@ CREATE TABLE tab_DeviceStatus (
   HumiMaxAlarm FLOAT, HumiMinAlarm FLOAT);
 CREATE TABLE tab_user (username NVARCHAR(50), password NVARCHAR(50), Authority NVARCHAR(255));
 CREATE TABLE tab_class (sID INTEGER PRIMARY KEY, sParentID NVARCHAR(50), sName NVARCHAR(50));
+-- 初始管理员：用户名 admin，密码 admin（MD5），全部权限（Tools.Encrypt 加密的权限串）；登录后请修改密码
+INSERT INTO tab_user (username, password, Authority) VALUES ('admin', '21232F297A57A5A743894A0E4A801FC3', 'FAzxkEUHEaaWnz3kphYEOt4fxKBrkAEW');
