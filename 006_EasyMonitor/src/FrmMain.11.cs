@@ -382,7 +382,7 @@ namespace EasyMonitor
             // 
             resources.ApplyResources(this.tool_Login, "tool_Login");
             this.tool_Login.Name = "tool_Login";
-            this.tool_Login.Click += new System.EventHandler(this.tool_Login_Click);
+            this.tool_Login.ButtonClick += new System.EventHandler(this.tool_Login_Click);
             // 
             // splitContainer1
             // 
