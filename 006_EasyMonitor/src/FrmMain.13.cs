@@ -46,6 +46,8 @@ namespace EasyMonitor
                 config.DBPath = Path.Combine(Application.StartupPath, "Data.sdf");
                 config.ConnectionString = "Data Source =" + config.DBPath;
                 path = Path.Combine(Application.StartupPath, "Default.cfg");
+                Program.Param = config;
+                SaveFile(path);
             }
             Program.Param = config;
             Program.DefaultPath = path;
