@@ -421,10 +421,10 @@ namespace EasyMonitor
                 {
                     case 0x00:
                         // Layout for version byte 0x00. Record i takes 7 bytes from index 5 + 7i:
-                        // address, big-endian signed temperature ×10, big-endian signed humidity
-                        // ×10, one byte not read here, then a status byte whose 0x80 bit means
-                        // online. Example: 03 00 FA 02 58 xx 80 gives address 3, 25.0, 60.0,
-                        // online.
+                        // address, one byte not read here, big-endian signed temperature ×10,
+                        // big-endian signed humidity ×10, then a status byte whose 0x80 bit means
+                        // online (the layout FrmMain.3.cs OnDataDeal reads). Example:
+                        // 03 xx 00 FA 02 58 80 gives address 3, 25.0, 60.0, online.
                         for (int i = 0; i < devlen; i++)
                         {
                             Module.DriverInfo tmp = new Module.DriverInfo();
@@ -440,9 +440,9 @@ namespace EasyMonitor
                             }
                             // The short cast makes the reading signed. FF 9C is 65436, which is
                             // -100 as a short and -10.0 after dividing by 10.
-                            Value = (short)((Buff[(i * 7) + 6] << 8) | (Buff[(i * 7) + 7]));
+                            Value = (short)((Buff[(i * 7) + 7] << 8) | (Buff[(i * 7) + 8]));
                             tmp.TempValue = (float)Value / 10;
-                            Value = (short)((Buff[(i * 7) + 8] << 8) | (Buff[(i * 7) + 9]));
+                            Value = (short)((Buff[(i * 7) + 9] << 8) | (Buff[(i * 7) + 10]));
                             tmp.HumiValue = (float)Value / 10;
                             tmplist.Add(tmp);
                         }
