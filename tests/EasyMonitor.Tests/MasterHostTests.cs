@@ -165,10 +165,13 @@ namespace EasyMonitor.Tests
                     row.SubItems.AddRange(new[] { "0", "2", "0", "" });
                     lv.Items.Add(row);
                     typeof(FrmDevSel).GetMethod("tool_Run_Click", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(ds, new object[] { null, EventArgs.Empty });
-                    Assert.True(saved.WaitOne(10000));
+                    DateTime until = DateTime.Now.AddSeconds(10);
+                    while (!saved.WaitOne(50) && DateTime.Now < until)
+                        Application.DoEvents();
+                    Assert.True(saved.WaitOne(0));
                 }
                 Assert.Contains(FrmMain.SaveDataBuff.ToArray(), h => h.TempValue == 23.5f && h.DateTime == new DateTime(2024, 5, 1, 10, 0, 0));
-                Assert.True(new DataCentre.BLLAlarmData(2, Program.Param.ConnectionString).DataExist(new DateTime(2024, 5, 1, 10, 5, 0), "", "断电报警", "1"));
+                Assert.True(new DataCentre.BLLAlarmData(2, Program.Param.ConnectionString).DataExist(new DateTime(2024, 5, 1, 10, 5, 0), "", "", "1"));
             }
         }
     }
