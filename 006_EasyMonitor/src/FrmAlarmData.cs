@@ -344,7 +344,7 @@ namespace EasyMonitor
         #region 工具栏
 
         #region 打印
-        private void tool_Print_Click(object sender, EventArgs e)
+        internal void tool_Print_Click(object sender, EventArgs e)
         {
             // Nothing opens while there are no found items.
             if (FindDataItem == null || FindDataItem.Count <= 0) return;
@@ -508,7 +508,7 @@ namespace EasyMonitor
         /// </summary>
         /// <param name="sender"></param>
         /// <param name="e"></param>
-        private void btn_Find_Click(object sender, EventArgs e)
+        internal void btn_Find_Click(object sender, EventArgs e)
         {
             string strSN = string.Empty;
             #region 设备选择
@@ -582,6 +582,8 @@ namespace EasyMonitor
                     // are rebuilt from it, so the week tree is not shown again until week mode is
                     // picked.
                     dtFindDataItem = ds.Tables[0];
+                    FindDataItem = bll.DataTableToList(dtFindDataItem);
+                    PageDataItem = FindDataItem;
                     //加载到DataGridView
                     LoadAlarmData(ref dgvAlarmData, dtFindDataItem, DateTime.Now, DateTime.Now, false);
                     //作成统计分析

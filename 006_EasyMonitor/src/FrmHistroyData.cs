@@ -829,7 +829,7 @@ namespace EasyMonitor
                         }
                     }
                 }
-                lab_findInfo.Text = string.Format(Lauguage.Lan.GetEn("共找到{0}条记录"), ind + 1);
+                lab_findInfo.Text = string.Format(Lauguage.Lan.GetEn("共找到{0}条记录"), dgvControl.Rows.Count);
             }
             catch (Exception ex)
             {
@@ -1571,7 +1571,7 @@ namespace EasyMonitor
         /// </summary>
         /// <param name="sender"></param>
         /// <param name="e"></param>
-        private void btn_Find_Click(object sender, EventArgs e)
+        internal void btn_Find_Click(object sender, EventArgs e)
         {
             string sn = string.Empty;
 
