@@ -35,8 +35,10 @@ namespace EasyMonitor
             catch
             {
             }
+            if (string.IsNullOrEmpty(path) || !File.Exists(path))
+                path = Path.Combine(Application.StartupPath, "Default.cfg");
             Config config = null;
-            if (!string.IsNullOrEmpty(path) && File.Exists(path))
+            if (File.Exists(path))
                 config = GetConfig(path);
             if (config == null)
             {
