@@ -32,10 +32,27 @@ namespace EasyMonitor
             InitializeComponent();
             lvwColumnSorter = new ListViewColumnSorter();
             listView1.ListViewItemSorter = lvwColumnSorter;
+            listView1.ColumnClick += new ColumnClickEventHandler(listView1_ColumnClick);
             // The map page is loaded from the startup folder. InitMap, DrawMap, zoomIn and zoomOut
             // are script functions called on it.
             webBrowser1.Url = new Uri(Application.StartupPath+@"\baidu.htm");               
          }
+        /// <summary>
+        /// 点击列头排序，再次点击同一列反向排序
+        /// </summary>
+        private void listView1_ColumnClick(object sender, ColumnClickEventArgs e)
+        {
+            if (e.Column == lvwColumnSorter.SortColumn && lvwColumnSorter.Order == SortOrder.Ascending)
+            {
+                lvwColumnSorter.Order = SortOrder.Descending;
+            }
+            else
+            {
+                lvwColumnSorter.SortColumn = e.Column;
+                lvwColumnSorter.Order = SortOrder.Ascending;
+            }
+            listView1.Sort();
+        }
         string LAN_TITLE = "历史记录";
         string LAN_PRINT_TIME = "打印时间";
        /// <summary>
