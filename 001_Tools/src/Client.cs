@@ -186,7 +186,10 @@ namespace Tools
 /// <param name="Data"></param>
         public void SendDeviceData(System.Collections.Generic.IList<string> Data)
         {
-
+            // Sent as SendData sends a device: one BinaryFormatter object, no length prefix.
+            MemoryStream objStream = new MemoryStream();
+            new BinaryFormatter().Serialize(objStream, Data);
+            m_Socket.Client.Send(objStream.ToArray());
         }
 #region 上行发送
 /// <summary>

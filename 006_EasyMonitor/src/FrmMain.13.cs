@@ -356,6 +356,7 @@ namespace EasyMonitor
             if (Program.Param.DevOffLineAlarm) StartThread(ScanOffLineDev, null);
             if (Program.Param.EnableWeb) StartThread(WebServerThread, null);
             if (Program.Param.EnableUpload) StartThread(RemoteUploadDataThread, null);
+            if (Program.Param.EnableRemote) StartThread(RemoteClientThread, null);
             if (EasyMonitor.Properties.Settings.Default.TMS_Enable) StartThread(ThirdParty_DataIntface_Realtime, null);
             InsertSysLog(Lan.GetEn("启动监控"));
             RefreshControls();
@@ -370,6 +371,8 @@ namespace EasyMonitor
             MyControl.RunStatus = false;
             StopWebProcess();
             CloseClient();
+            if (tcpClient != null) tcpClient.CloseClient();
+            tcpClient = null;
             objMH6401_List.Clear();
             PlaySound(false);
             SetRunUI(false);

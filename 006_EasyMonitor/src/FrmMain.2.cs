@@ -35,7 +35,7 @@ namespace EasyMonitor
                 {
                     this.WebListener = new HttpListener();
                     this.WebListener.Prefixes.Add("http://" + "127.0.0.1" + ":" + Program.Param.WebPort + "/");
-                    this.WebListener.Prefixes.Add("http://" + "loadlhost" + ":" + Program.Param.WebPort + "/");
+                    this.WebListener.Prefixes.Add("http://" + "localhost" + ":" + Program.Param.WebPort + "/");
                     this.WebListener.Prefixes.Add("http://" + System.Net.Dns.GetHostName() + ":" + Program.Param.WebPort + "/");
                     this.WebListener.Prefixes.Add("http://" + GetLoadlhostIPAddress().ToString() + ":" + Program.Param.WebPort + "/");
                     this.WebListener.Start();
@@ -573,6 +573,12 @@ namespace EasyMonitor
                 string fullPath = Path.GetFullPath(basePath + (relativePath ?? string.Empty).TrimStart('/', '\\'));
                 if (!fullPath.StartsWith(basePath, StringComparison.OrdinalIgnoreCase))
                     return null;
+                // 链接写作 /Web/…，程序目录下为 web：区分大小写的文件系统上按不区分大小写找到文件夹
+                string dir = Path.GetDirectoryName(fullPath);
+                if (!Directory.Exists(dir) && Directory.Exists(Path.GetDirectoryName(dir)))
+                    foreach (string d in Directory.GetDirectories(Path.GetDirectoryName(dir)))
+                        if (string.Equals(Path.GetFileName(d), Path.GetFileName(dir), StringComparison.OrdinalIgnoreCase))
+                            fullPath = Path.Combine(d, Path.GetFileName(fullPath));
                 return fullPath;
             }
             catch
