@@ -116,7 +116,7 @@ namespace EasyMonitor.Tests
                             else if (line.StartsWith("QUIT")) { w.WriteLine("221 bye"); break; }
                             else w.WriteLine("250 OK");
                         }
-                        }
+                    }
                 }
                 catch { }
                 l.Stop();
@@ -168,7 +168,9 @@ namespace EasyMonitor.Tests
             }
             finally
             {
+                Wait(() => !(bool)Field("m_SendSms_Flag"), 5000);
                 socat.Kill();
+                socat.WaitForExit();
                 File.Delete(modem);
                 File.Delete(log);
             }
@@ -298,7 +300,7 @@ namespace EasyMonitor.Tests
                 Assert.Equal(new[] { dev.ModuleInfo.Key + ",冷库A,2024-05-01 10:00:00,25.5,60" }, (List<string>)ask(2).Single());
             }
             server.Stop();
-            ((Client)Field("tcpClient")).CloseClient();
+            Assert.True(Wait(() => Events.Contains("远程服务器已经断开")), Events);
         }
 
         [Fact]
