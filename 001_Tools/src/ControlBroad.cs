@@ -167,8 +167,8 @@ namespace Tools
                         _port.Read(receiveArray, 0, 8);
                     _port.Close();
                     // The port is already closed here. The result is true only when CRC.checkCRC
-                    // passes and byte 4 is nonzero.
-                    if (CRC.checkCRC(ref receiveArray,8))
+                    // passes on the 7-byte reply and byte 4 is nonzero.
+                    if (CRC.checkCRC(ref receiveArray,7))
                     {
                         return Convert.ToBoolean(receiveArray[4]);
                     }

@@ -1073,10 +1073,10 @@ namespace EasyMonitor
                     try
                     {
                         // Field order in each record is year, month, day, hour, minute, second,
-                        // humidity high/low, temperature high/low. The year byte is used as it
-                        // stands here.
+                        // humidity high/low, temperature high/low. The year byte is the year less
+                        // 2000 (as the clock is set), so the date text is yyyy-MM-dd in any culture.
                         offset = (ushort)(10 * i);
-                        year = (Data[offset + 4]);
+                        year = (ushort)(2000 + Data[offset + 4]);
                         month = (Data[offset + 5]);
                         day = (Data[offset + 6]);
                         hour = (Data[offset + 7]);

@@ -588,10 +588,10 @@ namespace EasyMonitor
                 MyCtrlBroad.Baudrate = Program.Param.CtrlBoardComm.Baudrate;
                 MyCtrlBroad.Databit = Program.Param.CtrlBoardComm.DataBit;
 
-                // A true power reading is treated as a supply failure. It logs the failure event,
-                // sends outage SMS and drives relay B. This method refreshes m_PowerSupplyStatus,
-                // and SysStaticThread calls it only when UseControlBoard is on.
-                m_PowerSupplyStatus = MyCtrlBroad.GetSystemPower;
+                // GetSystemPower is true while the supply is normal (register 1); m_PowerSupplyStatus
+                // is true on a supply failure. It logs the failure event, sends outage SMS and
+                // drives relay B. SysStaticThread calls this only when UseControlBoard is on.
+                m_PowerSupplyStatus = !MyCtrlBroad.GetSystemPower;
                 if (m_PowerSupplyStatus)
                 {
                     // m_NormalSupplyFailure and m_NormalPowerSupply act as an edge detector. Each

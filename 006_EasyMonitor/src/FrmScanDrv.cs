@@ -388,7 +388,9 @@ namespace EasyMonitor
                         TCP[11] = 2;                        
                         // Addresses are probed one after another, each waiting on WriteUdp before
                         // the next, so a wide range with few devices takes long.
-                        if (Communication.WriteUdp(straddress, Convert.ToInt32(num_ScanPort.Value),TCP, ref RX19, TCP.Length, RX19.Length, 1000) == RX19.Length)
+                        // WriteUdp replaces RX19 with its 1024-byte receive buffer, so the reply
+                        // length is compared with 13, not with RX19.Length after the call.
+                        if (Communication.WriteUdp(straddress, Convert.ToInt32(num_ScanPort.Value),TCP, ref RX19, TCP.Length, RX19.Length, 1000) == 13)
                         {
                             Tmp = RX19[9];
                             Tmp <<= 8;

@@ -263,7 +263,7 @@ def main():
     ap.add_argument('--push', help='AOSONG push target (default 127.0.0.1:8384)')
     ap.add_argument('--every', type=float, help='seconds between AOSONG pushes (default 5)')
     ap.add_argument('--board', help='pty link the program opens as the control-board port, e.g. /tmp/ttyEM1')
-    ap.add_argument('--mains', type=int, help='control board register 2 (default 0; the program reads nonzero as a supply failure)')
+    ap.add_argument('--mains', type=int, help='control board register 2, mains sense (default 1 = supply normal; 0 = supply failure)')
     a = ap.parse_args()
     cfg = json.load(open(a.config)) if a.config else {}
     opt = lambda k, dflt: getattr(a, k) if getattr(a, k) is not None else cfg.get(k.replace('_', '-'), cfg.get(k, dflt))
@@ -273,7 +273,7 @@ def main():
     if opt('rtu', None):
         threads.append((serve_pty, (opt('rtu', None), rtu_bus(loggers))))
     if opt('board', None):
-        threads.append((serve_pty, (opt('board', None), board(int(opt('mains', 0))))))
+        threads.append((serve_pty, (opt('board', None), board(int(opt('mains', 1))))))
     threads += [(udp_logger, (lg, port)) for lg in loggers if lg.ip]
     threads += [(push, (lg, opt('push', '127.0.0.1:8384'), float(opt('every', 5)))) for lg in loggers if lg.aosong]
     if opt('identify', '127.0.0.1:1025'):

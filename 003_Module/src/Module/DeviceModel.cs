@@ -119,7 +119,7 @@ namespace Module
             T,
             StdSensor,
             AlienSensor,
-            温度湿度
+            温度湿度 = StdSensor
         }   
 
             /// <summary>

@@ -1,0 +1,188 @@
+using System;
+using System.Linq;
+using System.Net;
+using System.Net.Sockets;
+using System.Reflection;
+using System.Threading;
+using System.Windows.Forms;
+using Module;
+using Tools;
+using Xunit;
+
+namespace EasyMonitor.Tests
+{
+    /// <summary>
+    /// Issue 12 jobs, each through the program's classes against logger frames (HOSTS.md §2).
+    /// </summary>
+    [Collection("Program.Param")]
+    public class DeviceJobTests
+    {
+        private static byte[] Rtu(params byte[] body)
+        {
+            byte[] crc = CRC.calculateCRC(ref body, body.Length);
+            return body.Concat(crc).ToArray();
+        }
+
+        // Real-time reply of logger addr: humidity, temperature (x10), T-top alarm byte.
+        private static byte[] RealTime(byte addr, short humi, short temp, byte tempTop)
+        {
+            return Rtu(addr, 3, 0x10, (byte)(humi >> 8), (byte)humi, (byte)(temp >> 8), (byte)temp,
+                0, tempTop, 0, 0, 0, 0, 0, 0, 0, 0, 0x05, 0xCD);
+        }
+
+        private static MyControl Logger(ushort addr)
+        {
+            MyControl.RunStatus = true;   // replies are taken only while monitoring runs
+            ModuleInfo info = new ModuleInfo { DevType = DeviceModel.DeviceType.RS485, Address = addr, ErrorCount = 1 };
+            MyControl mc = new MyControl(info);
+            mc.CreateControl();
+            Assert.NotEqual(IntPtr.Zero, mc.Handle);
+            return mc;
+        }
+
+        private static void Pump(Func<bool> done)
+        {
+            for (int i = 0; i < 200 && !done(); i++) { Application.DoEvents(); Thread.Sleep(25); }
+            Application.DoEvents();
+        }
+
+        private static T Field<T>(object o, string name)
+        {
+            return (T)o.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(o);
+        }
+
+        private static object Call(object o, string name, params object[] args)
+        {
+            return o.GetType().GetMethod(name, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(o, args);
+        }
+
+        /// <summary>A UDP logger on 127.0.0.1: answers each Modbus-TCP request with reply(pdu).</summary>
+        private sealed class UdpLogger : IDisposable
+        {
+            private readonly UdpClient m_Udp = new UdpClient(new IPEndPoint(IPAddress.Loopback, 0));
+            public int Port { get { return ((IPEndPoint)m_Udp.Client.LocalEndPoint).Port; } }
+
+            public UdpLogger(Func<byte[], byte[]> reply)
+            {
+                new Thread(() =>
+                {
+                    try
+                    {
+                        while (true)
+                        {
+                            IPEndPoint peer = null;
+                            byte[] req = m_Udp.Receive(ref peer);
+                            byte[] r = reply(req.Skip(7).ToArray());
+                            if (r != null) m_Udp.Send(r, r.Length, peer);
+                        }
+                    }
+                    catch (Exception) { }
+                }) { IsBackground = true }.Start();
+            }
+
+            public static byte[] Mbap(params byte[] pdu)
+            {
+                return new byte[] { 3, 0x39, 0, 0, 0, (byte)(pdu.Length + 1), 1 }.Concat(pdu).ToArray();
+            }
+
+            public void Dispose() { m_Udp.Close(); }
+        }
+
+        [Fact]
+        public void Poll_TwoLoggers_ValuesTaken_PastLimitAlarms_SilentGoesOffline()
+        {
+            MyControl a = Logger(1), b = Logger(2);
+            Assert.Equal(new byte[] { 1, 3, 0, 0, 0, 8, 0x44, 0x0C }, a.GetCommandBytes.Take(8));
+            Assert.Equal(2, b.GetCommandBytes[0]);
+            a.ReceiveBytes = RealTime(1, 600, 250, 0);
+            b.ReceiveBytes = RealTime(2, 450, 355, 1);
+            Pump(() => a.IsOnline && b.IsOnline);
+
+            Assert.Equal(25.0f, a.TempValue);
+            Assert.Equal(60.0f, a.HumiValue);
+            Assert.False(a.TempTopAlarm);
+            Assert.Equal(35.5f, b.TempValue);
+            Assert.True(b.TempTopAlarm);
+
+            for (int i = 0; i < 3; i++) b.TimeOut();   // ErrorCount + 2 silent polls
+            Pump(() => !b.IsOnline);
+            MyControl.RunStatus = false;
+            Assert.False(b.IsOnline);
+            Assert.True(a.IsOnline);
+        }
+
+        [Fact]
+        public void Poll_ReplyWithBadCrc_IsNotTaken()
+        {
+            MyControl mc = Logger(1);
+            byte[] frame = RealTime(1, 600, 355, 1);
+            frame[frame.Length - 1] ^= 0xFF;
+            mc.ReceiveBytes = frame;
+            Pump(() => false);
+            MyControl.RunStatus = false;
+            Assert.Equal(0f, mc.TempValue);
+            Assert.False(mc.TempTopAlarm);
+        }
+
+        [Fact]
+        public void ScanUdp_FindsLogger_OkStaysDisabledInTrial()
+        {
+            using (UdpLogger logger = new UdpLogger(p => p[0] == 3 ? UdpLogger.Mbap(3, 4, 0x02, 0x58, 0x00, 0xF5) : null))
+            using (FrmScanDrv f = new FrmScanDrv())
+            {
+                f.CreateControl();
+                Assert.NotEqual(IntPtr.Zero, f.Handle);
+                Field<TextBox>(f, "txt_IPs").Text = "127.0.0.1";
+                Field<TextBox>(f, "txt_IPe").Text = "127.0.0.1";
+                Field<NumericUpDown>(f, "num_ScanPort").Value = logger.Port;
+                Field<NumericUpDown>(f, "num_AddStart").Value = 1;
+                Field<NumericUpDown>(f, "num_AddEnd").Value = 2;
+                Field<CheckBox>(f, "chk_Scan485").Checked = false;
+                Field<CheckBox>(f, "chk_ScanTCP").Checked = true;
+                Field<CheckBox>(f, "chk_udpBroadCast").Checked = false;
+                Call(f, "btn_Scan_Click", null, EventArgs.Empty);
+                Pump(() => Field<Button>(f, "btn_Scan").Enabled);
+
+                ListViewItem row = Field<ListView>(f, "listView1").Items.Cast<ListViewItem>().Single();
+                Assert.Equal("127.0.0.1", row.Text);
+                Assert.Equal("24.5", row.SubItems[1].Text);
+                Assert.Equal("60", row.SubItems[2].Text);
+                Assert.False(Field<Button>(f, "btn_OK").Enabled);
+            }
+        }
+
+        [Fact]
+        public void AutoDownloadUdp_StoresEachRecordOnce_WithFullYear()
+        {
+            byte[] segment = new byte[254];
+            segment[1] = 1; segment[3] = 2;
+            new byte[] { 24, 5, 1, 10, 0, 0, 0x02, 0x58, 0x00, 0xF5 }.CopyTo(segment, 4);
+            new byte[] { 24, 5, 1, 10, 1, 30, 0x02, 0x53, 0xFF, 0x9C }.CopyTo(segment, 14);
+            segment = Rtu(segment);
+            int closed = 0;
+            Func<byte[], byte[]> reply = p =>
+            {
+                if (p[0] == 3 && p[1] == 0 && p[2] == 0x22) return UdpLogger.Mbap(3, 2, 0, 2);
+                if (p[0] == 3 && p[1] == 0x10) return p[4] == 1 ? segment : null;
+                if (p[0] == 6) { closed++; return UdpLogger.Mbap(p.Take(5).ToArray()); }
+                return null;
+            };
+            using (UdpLogger logger = new UdpLogger(reply))
+            using (FrmAutoDownload f = new FrmAutoDownload())
+            {
+                f.CreateControl();
+                Assert.NotEqual(IntPtr.Zero, f.Handle);
+                ModuleInfo info = new ModuleInfo { DevName = "LAN_1", DevType = DeviceModel.DeviceType.LAN, DevCommMode = 1, IPAddress = "127.0.0.1", Port = logger.Port };
+                FrmMain.SaveDataBuff.Clear();
+                Call(f, "DownLoad_TCP", info);
+
+                HistoryDataInfo[] saved = FrmMain.SaveDataBuff.ToArray();
+                FrmMain.SaveDataBuff.Clear();
+                Assert.Equal(new[] { new DateTime(2024, 5, 1, 10, 0, 0), new DateTime(2024, 5, 1, 10, 1, 0) }, saved.Select(h => h.DateTime));
+                Assert.Equal(new[] { 24.5f, -10.0f }, saved.Select(h => h.TempValue));
+                Assert.Equal(new[] { 60.0f, 59.5f }, saved.Select(h => h.HumiValue));
+                Assert.Equal(1, closed);
+            }
+        }
+    }
+}
