@@ -184,5 +184,47 @@ namespace EasyMonitor.Tests
                 Assert.Equal(1, closed);
             }
         }
+            [Fact]
+        public void SyncUdp_ReadsSettings_WritesChangedLimit_SetsClock()
+        {
+            byte[] written = null, clock = null;
+            Func<byte[], byte[]> reply = p =>
+            {
+                if (p[0] == 3 && p[2] == 12)   // regs 12..33: T-top 30.0, T-bottom 0, H-top 80.0, H-bottom 20.0, all enabled
+                    return UdpLogger.Mbap(new byte[] { 3, 44, 0x01, 0x2C, 0, 1, 0, 0, 0, 1, 0x03, 0x20, 0, 1, 0, 0xC8, 0, 1 }.Concat(new byte[28]).ToArray());
+                if (p[0] == 0x10 && p[2] == 12) written = p;
+                if (p[0] == 0x10 && p[2] == 0x24) clock = p;
+                return p[0] == 0x10 ? UdpLogger.Mbap(p.Take(5).ToArray()) : null;
+            };
+            System.Windows.Forms.Timer yes = new System.Windows.Forms.Timer { Interval = 50 };
+            yes.Tick += (s, e) =>
+            {
+                Form box = Application.OpenForms.Cast<Form>().LastOrDefault(x => x.Modal);
+                if (box != null && !(box is FrmSynDev)) box.DialogResult = DialogResult.Yes;
+            };
+            using (UdpLogger logger = new UdpLogger(reply))
+            {
+                Program.Param = new Config();
+                ModuleInfo info = new ModuleInfo { DevName = "TP_1", DevType = DeviceModel.DeviceType.TP501E, IPAddress = "127.0.0.1", Port = logger.Port };
+                Program.Param.Controls.Add(info.Key, info);
+                using (FrmSynDev f = new FrmSynDev())
+                {
+                    f.CreateControl();
+                    Field<ListView>(f, "listView1").Items[0].Checked = true;
+                    yes.Start();
+                    Call(f, "btn_DEV2PC_Click", null, EventArgs.Empty);
+                    Assert.Equal(30f, info.TempTopAlarmValue);
+                    Assert.Equal(80f, info.HumiTopAlarmValue);
+
+                    info.TempTopAlarmValue = 8f;
+                    Call(f, "btn_PC2DEV_Click", null, EventArgs.Empty);
+                    Call(f, "btn_SynTime_Click", null, EventArgs.Empty);
+                    yes.Stop();
+                }
+                Assert.Equal(new byte[] { 0, 80 }, written.Skip(6).Take(2));
+                Assert.Equal(DateTime.Now.Year - 2000, clock[9]);
+                Program.Param = new Config();
+            }
+        }
     }
 }
