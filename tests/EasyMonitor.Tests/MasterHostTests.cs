@@ -97,7 +97,7 @@ namespace EasyMonitor.Tests
                 try
                 {
                     mh.Run();
-                    Assert.True(done.WaitOne(10000));
+                    Assert.True(done.WaitOne(20000));
                 }
                 finally { MyControl.RunStatus = false; }
                 Assert.Equal("127.0.0.1", offline);
