@@ -255,13 +255,12 @@ namespace EasyMonitor
                                 //读温度正负判断
                                 if ((RX19[5] & 0xF0) == 0xF0)
                                 {
-                                    // A high nibble of 0xF in byte 5 marks a negative temperature.
-                                    // The whole 16-bit word of bytes 5-6 is then scaled by 1/10
-                                    // and negated.
+                                    // A high nibble of 0xF in byte 5 marks a negative temperature,
+                                    // held as the two's complement of the 16-bit word of bytes 5-6.
                                     Tmp = RX19[5];
                                     Tmp <<= 8;
                                     Tmp += RX19[6];
-                                    Temp = Convert.ToSingle(Tmp) / 10.0F;
+                                    Temp = Convert.ToSingle((UInt16)(0x10000 - Tmp)) / 10.0F;
                                     Temp *= -1.0F;
                                 }
                                 else
@@ -402,7 +401,7 @@ namespace EasyMonitor
                                 Tmp = RX19[11];
                                 Tmp <<= 8;
                                 Tmp += RX19[12];
-                                Temp = Convert.ToSingle(Tmp) / 10.0F;
+                                Temp = Convert.ToSingle((UInt16)(0x10000 - Tmp)) / 10.0F;
                                 Temp *= -1.0F;
                             }
                             else

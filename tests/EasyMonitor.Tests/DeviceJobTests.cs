@@ -127,7 +127,7 @@ namespace EasyMonitor.Tests
         [Fact]
         public void ScanUdp_FindsLogger_OkStaysDisabledInTrial()
         {
-            using (UdpLogger logger = new UdpLogger(p => p[0] == 3 ? UdpLogger.Mbap(3, 4, 0x02, 0x58, 0x00, 0xF5) : null))
+            using (UdpLogger logger = new UdpLogger(p => p[0] == 3 ? UdpLogger.Mbap(3, 4, 0x02, 0x58, 0xFF, 0x9C) : null))
             using (FrmScanDrv f = new FrmScanDrv())
             {
                 f.CreateControl();
@@ -145,7 +145,7 @@ namespace EasyMonitor.Tests
 
                 ListViewItem row = Field<ListView>(f, "listView1").Items.Cast<ListViewItem>().Single();
                 Assert.Equal("127.0.0.1", row.Text);
-                Assert.Equal("24.5", row.SubItems[1].Text);
+                Assert.Equal("-10", row.SubItems[1].Text);
                 Assert.Equal("60", row.SubItems[2].Text);
                 Assert.False(Field<Button>(f, "btn_OK").Enabled);
             }
