@@ -276,6 +276,8 @@ namespace EasyMonitor
                 treeView1.Nodes.Add(node);
 
                 treeView1.ExpandAll();
+                // 默认显示工程属性页：Windows 的树控件获得焦点时选中首节点（AfterSelect 隐藏其他页），Mono 的不会
+                treeView1.SelectedNode = node;
                 P3.Enabled = Program.UserInfo.DataInit;
                 // A missing list is replaced by an empty one and stored back, so the loop below
                 // and later code always find a list.
