@@ -76,6 +76,9 @@ namespace EasyMonitor
                         client.Connect(m_IP, m_Port);
                     }
                     client.Client.Send(RequeryData);
+                    // 等待应答，超时按无应答处理
+                    if (!client.Client.Poll(m_TimeOut * 1000, SelectMode.SelectRead))
+                        throw new IOException(Lan.GetEn("主机连接失败"));
                     int len = client.Client.Receive(buff);
                     if (len < 5)
                         throw new IOException(Lan.GetEn("主机连接失败"));

@@ -73,23 +73,24 @@ namespace EasyMonitor.Tests
             HttpListener l = new HttpListener();
             l.Prefixes.Add(baseUrl);
             l.Start();
-            new Thread(() =>
+            // Answered through callbacks, so no thread is left waiting on the listener after it closes.
+            AsyncCallback answer = null;
+            answer = ar =>
             {
-                while (l.IsListening)
+                try
                 {
-                    try
-                    {
-                        HttpListenerContext c = l.GetContext();
-                        string body = new StreamReader(c.Request.InputStream).ReadToEnd();
-                        lock (got) got.Add(c.Request.Url.AbsolutePath + " " + WebUtility.UrlDecode(body));
-                        byte[] b = Encoding.UTF8.GetBytes(reply(c.Request.Url.AbsolutePath));
-                        c.Response.ContentType = "text/xml; charset=utf-8";
-                        c.Response.OutputStream.Write(b, 0, b.Length);
-                        c.Response.Close();
-                    }
-                    catch { }
+                    HttpListenerContext c = l.EndGetContext(ar);
+                    l.BeginGetContext(answer, null);
+                    string body = new StreamReader(c.Request.InputStream).ReadToEnd();
+                    lock (got) got.Add(c.Request.Url.AbsolutePath + " " + WebUtility.UrlDecode(body));
+                    byte[] b = Encoding.UTF8.GetBytes(reply(c.Request.Url.AbsolutePath));
+                    c.Response.ContentType = "text/xml; charset=utf-8";
+                    c.Response.OutputStream.Write(b, 0, b.Length);
+                    c.Response.Close();
                 }
-            }) { IsBackground = true }.Start();
+                catch { }
+            };
+            l.BeginGetContext(answer, null);
             return l;
         }
 
