@@ -23,7 +23,7 @@ namespace EasyMonitor
         private Button btn_Cancel;
         private System.ComponentModel.IContainer components = null;
 
-        private static readonly string[] Rights = { "新建设备", "修改设备", "删除设备", "查看报警信息", "打印报警信息", "导出报警信息", "查看运输信息", "打印运输信息", "导出运输信息", "设置系统参数", "手动数据同步", "短信设置", "数据初始化", "退出系统", "省级管理员", "系数调校", "主机设置" };
+        private static readonly string[] Rights = { "新建设备", "修改设备", "删除设备", "报警数据查看", "报警数据打印", "报警数据导出", "历史数据查看", "历史数据打印", "历史数据导出", "系统参数设置", "设备数据同步", "报警短信设置", "数据库设置", "退出软件", "用户管理", "数据校正", "管理主机设置" };
 
         public FrmAddUser()
         {

@@ -52,6 +52,8 @@ namespace EasyMonitor.Tests
             Assert.Null(AddUser("clerk", "pw1", "pw1", 3, 6));     // AlarmView, DataView
             Assert.Null(AddUser("boss", "pw2", "pw2", 9, 13));     // ConfigSys, SoftExit
             Assert.NotNull(AddUser("clerk", "x", "x"));            // name exists
+            using (FrmAddUser f = new FrmAddUser())                // labelled as FrmConfig's listView1
+                Assert.Equal("报警数据查看 历史数据查看 退出软件", f.lst_Authority.Items[3] + " " + f.lst_Authority.Items[6] + " " + f.lst_Authority.Items[13]);
 
             Assert.Null(Login("clerk", "pw1"));
             UserInfo u = Program.UserInfo;
