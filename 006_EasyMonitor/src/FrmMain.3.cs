@@ -234,7 +234,7 @@ namespace EasyMonitor
                         {
                             MyControl mc = (MyControl)ctrl;
                             //温湿度记录仪
-                            if (mc.ModuleInfo.DevType == DeviceModel.DeviceType.WSJ && (mc.ModuleInfo.ParentID == obj6401.IP && mc.ModuleInfo.Address == obj6401.ClistList[i].Address))
+                            if ((mc.ModuleInfo.DevType == DeviceModel.DeviceType.WSJ || mc.ModuleInfo.DevType == DeviceModel.DeviceType.无线节点) && (mc.ModuleInfo.ParentID == obj6401.IP && mc.ModuleInfo.Address == obj6401.ClistList[i].Address))
                             {
                                 //是否掉线
                                 if ((obj6401.ClistList[i].Flag & 0x80) == 0x80)
@@ -955,7 +955,7 @@ namespace EasyMonitor
                 if (type == typeof(MyControl))
                 {
                     MyControl mc = (MyControl)ctrl;
-                    if (mc.ModuleInfo.DevType == DeviceModel.DeviceType.WSJ && mc.ModuleInfo.ParentID == p)
+                    if ((mc.ModuleInfo.DevType == DeviceModel.DeviceType.WSJ || mc.ModuleInfo.DevType == DeviceModel.DeviceType.无线节点) && mc.ModuleInfo.ParentID == p)
                     {
                         mc.IsOnline = false;
                         mc.ModuleInfo.DevStatus = Lan.GetEn("离线");

@@ -214,8 +214,9 @@ namespace EasyMonitor
                 try
                 {
                     // The port text must parse as an integer. Otherwise the user is told and
-                    // nothing is sent.
-                    Port = int.Parse(obj1[1]);
+                    // nothing is sent. A serial host's column 1 is its port name, not a number.
+                    if (HostModel == Module.DeviceModel.HostModel.网络)
+                        Port = int.Parse(obj1[1]);
                 }
                 catch
                 {
