@@ -302,6 +302,7 @@ namespace EasyMonitor.Tests
             }
             server.Stop();
             Assert.True(Wait(() => Events.Contains("远程服务器已经断开")), Events);
+            Thread.Sleep(300);   // the client's own thread finishes writing the event before the form goes
         }
 
         [Fact]
