@@ -42,17 +42,25 @@ namespace EasyMonitor
                 config = GetConfig(path);
             if (config == null)
             {
-                // 新工程使用程序目录下的 SQL CE 数据库（首次打开时按 Schema.sql 建表）
-                config = new Config();
-                config.DataBaseType = 2;
-                config.DBPath = Path.Combine(Application.StartupPath, "Data.sdf");
-                config.ConnectionString = "Data Source =" + config.DBPath;
+                config = NewConfig();
                 path = Path.Combine(Application.StartupPath, "Default.cfg");
                 Program.Param = config;
                 SaveFile(path);
             }
             Program.Param = config;
             Program.DefaultPath = path;
+        }
+
+        /// <summary>
+        /// 新工程配置：使用程序目录下的 SQL CE 数据库（首次打开时按 Schema.sql 建表）
+        /// </summary>
+        private static Config NewConfig()
+        {
+            Config config = new Config();
+            config.DataBaseType = 2;
+            config.DBPath = Path.Combine(Application.StartupPath, "Data.sdf");
+            config.ConnectionString = "Data Source =" + config.DBPath;
+            return config;
         }
 
         /// <summary>

@@ -756,7 +756,7 @@ namespace EasyMonitor
                 panel_Main.BackgroundImage = null;
                 // The panel and Program.Param are replaced before FrmConfig opens. Cancelling the
                 // dialog therefore leaves the empty Config and an empty panel in place.
-                Program.Param = new Config();
+                Program.Param = NewConfig();
 
                 using (FrmConfig form = new FrmConfig())
                 {
