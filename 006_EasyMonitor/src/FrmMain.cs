@@ -689,11 +689,11 @@ namespace EasyMonitor
             this.Hide();
             if (null != Program.frm)
             {
-                // Setting DialogResult ends the ShowDialog loop that displays the old form.
-                Program.frm.DialogResult = DialogResult.OK;
                 // Detaching the closing handler lets the old form close without the rights check,
                 // prompts, backup and shutdown in FrmMain_FormClosing.
                 Program.frm.FormClosing -= new FormClosingEventHandler(this.FrmMain_FormClosing);
+                // Setting DialogResult ends the ShowDialog loop that displays the old form.
+                Program.frm.DialogResult = DialogResult.OK;
                 Program.frm.Dispose();
                 Program.frm.Close();
                 Program.frm = null;
