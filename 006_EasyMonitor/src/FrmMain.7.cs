@@ -716,15 +716,17 @@ namespace EasyMonitor
         private void menu_Property_Click(object sender, EventArgs e)
         {
             if (treeView1.SelectedNode == null) return;
-            // Node tags are compared as strings against each control's Key.
+            // Node tags are compared as strings against each control's Key; a device node's
+            // NodeTag gives its ID (the device Key).
             if (treeView1.SelectedNode.Tag == null) return;
+            object tag = treeView1.SelectedNode.Tag is NodeTag ? ((NodeTag)treeView1.SelectedNode.Tag).ID : treeView1.SelectedNode.Tag;
             foreach (Control item in panel_Main.Controls)
             {
                 Type t = item.GetType();
                 if (t == typeof(Tools.MyControl))
                 {
                     Tools.MyControl obj = (Tools.MyControl)item;
-                    if (obj.ModuleInfo.Key == treeView1.SelectedNode.Tag.ToString())
+                    if (obj.ModuleInfo.Key == tag.ToString())
                     {
                         obj.ShowProperty();
                     }

@@ -109,5 +109,37 @@ namespace EasyMonitor.Tests
                 Assert.Equal(m.Key, ((NodeTag)placed.Nodes[0].Nodes[0].Tag).ID);
             }
         }
+
+        [Fact]
+        public void TreePropertyMenu_OpensTheSelectedDevicesDialog()
+        {
+            using (FrmMain f = new FrmMain())
+            {
+                Program.ErrorDlg = new FrmErrorLog();
+                Program.Param = new Config();
+                MyControl.Verification = false;
+                ModuleInfo m = Device("一号", 1);
+                m.ClassName = string.Empty;
+                Program.Param.Controls.Add(m.Key, m);
+                Call(f, "InitControls");
+                Call(f, "InitTreeList");
+                TreeView tree = Field<TreeView>(f, "treeView1");
+                tree.SelectedNode = tree.Nodes[0].Nodes[0].Nodes[0];
+
+                ControlConfig shown = null;
+                System.Windows.Forms.Timer t = new System.Windows.Forms.Timer { Interval = 50 };
+                t.Tick += (s, e) =>
+                {
+                    foreach (Form open in Application.OpenForms)
+                        if (open is ControlConfig) { shown = (ControlConfig)open; break; }
+                    if (shown != null) shown.DialogResult = DialogResult.Cancel;
+                };
+                t.Start();
+                Call(f, "menu_Property_Click", null, EventArgs.Empty);
+                t.Stop();
+                Assert.NotNull(shown);
+                Assert.Same(m, shown.GetModuleInfo);
+            }
+        }
     }
 }
