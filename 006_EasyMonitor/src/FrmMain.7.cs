@@ -813,6 +813,9 @@ namespace EasyMonitor
                 lvwColumnSorter.SortColumn = e.Column;
                 lvwColumnSorter.Order = SortOrder.Ascending;
             }
+            // InitSystem replaces the sorter the constructor attached and only a login attaches
+            // it again, so without a login (AutoRun) the list is given the current one here.
+            listEvents.ListViewItemSorter = lvwColumnSorter;
             listEvents.Sort();
         }
 
@@ -836,6 +839,8 @@ namespace EasyMonitor
                 lvwColumnSorter.SortColumn = e.Column;
                 lvwColumnSorter.Order = SortOrder.Ascending;
             }
+            // The current sorter, as in listEvents_ColumnClick (also without a login).
+            listAlarm.ListViewItemSorter = lvwColumnSorter;
             listAlarm.Sort();
         }
         #endregion

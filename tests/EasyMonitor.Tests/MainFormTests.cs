@@ -141,5 +141,23 @@ namespace EasyMonitor.Tests
                 Assert.Same(m, shown.GetModuleInfo);
             }
         }
+
+        [Fact]
+        public void AlarmList_SortsByClickedColumnBothWays_WithoutALogin()
+        {
+            using (FrmMain f = new FrmMain())
+            {
+                Program.Param = new Config();
+                Call(f, "InitSystem");
+                ListView list = Field<ListView>(f, "listAlarm");
+                IntPtr created = list.Handle; // Mono's ListView sorts only once its handle exists
+                foreach (string v in new[] { "35.5", "-5", "60" })
+                    list.Items.Add(new ListViewItem(new[] { "Logger", "温度上限", v, "" }));
+                Call(f, "listAlarm_ColumnClick", list, new ColumnClickEventArgs(2));
+                Assert.Equal("-5", list.Items[0].SubItems[2].Text);
+                Call(f, "listAlarm_ColumnClick", list, new ColumnClickEventArgs(2));
+                Assert.Equal("60", list.Items[0].SubItems[2].Text);
+            }
+        }
     }
 }
