@@ -48,7 +48,7 @@ namespace EasyMonitor
 
 
         /// <summary>
-        /// Builds one root with an empty-string Tag and one child per GPS or GPS_RCVI device whose
+        /// Builds one root with an empty-string Tag and one child per GPS, GPS_RCVI, DC_02 or LaxiboxV3 device whose
         /// Tag is its module info; other device types are not listed.
         /// </summary>
         private void Load_Equipment()
@@ -59,7 +59,9 @@ namespace EasyMonitor
             Root.SelectedImageIndex = 0;
             for (int j = 0; j < Program.Param.Controls.Count; j++)
             {
-                if (Program.Param.Controls.Values[j].DevType == Module.DeviceModel.DeviceType.GPS || Program.Param.Controls.Values[j].DevType == Module.DeviceModel.DeviceType.GPS_RCVI)
+                // 右键菜单只为 DC_02、LaxiboxV3 打开本窗口，这两类也列出
+                if (Program.Param.Controls.Values[j].DevType == Module.DeviceModel.DeviceType.GPS || Program.Param.Controls.Values[j].DevType == Module.DeviceModel.DeviceType.GPS_RCVI
+                    || Program.Param.Controls.Values[j].DevType == Module.DeviceModel.DeviceType.DC_02 || Program.Param.Controls.Values[j].DevType == Module.DeviceModel.DeviceType.LaxiboxV3)
                 {
                     TreeNode node = new TreeNode();
                     node.Text = Program.Param.Controls.Values[j].DevName;
@@ -182,7 +184,7 @@ namespace EasyMonitor
             Load_Equipment();
             for (int i = 0; i < Root.Nodes.Count; i++)
             {
-                if (Devkey == Root.Nodes[i].Tag.ToString())
+                if (Devkey == ((Module.ModuleInfo)Root.Nodes[i].Tag).Key)
                     Root.Nodes[i].Checked = true;
             }
 
@@ -476,7 +478,7 @@ namespace EasyMonitor
                 case 1:
                     // Recorded so the next redraw draws this device with IsNow set; the redraw
                     // compares it with each device's Key.
-                    MapPoint=e.Node.Tag.ToString();
+                    MapPoint=((Module.ModuleInfo)e.Node.Tag).Key;
                     timer1_Tick(new object(), new EventArgs());
                     break;
             }

@@ -72,6 +72,16 @@ namespace EasyMonitor
         /// </summary>
         private void InitListViewItem()
         {
+            // 项目顺序与 PrintDocMap_PrintPage 读取的 Items[0..10] 一致，第二列为打印列宽
+            string[] names = { "设备名称", "设备位置", "温度值", "湿度值", "温度最小值", "温度最大值", "湿度最小值", "湿度最大值", "温度平均值", "湿度平均值", "报警次数" };
+            this.lst_PrintItem.Items.Clear();
+            for (int i = 0; i < names.Length; i++)
+            {
+                ListViewItem item = new ListViewItem(Lauguage.Lan.GetEn(names[i]));
+                item.SubItems.Add(i == 0 ? "100" : (i == 1 ? "70" : "65"));
+                item.Checked = true;
+                this.lst_PrintItem.Items.Add(item);
+            }
         }
 
         /// <summary>
@@ -175,6 +185,8 @@ namespace EasyMonitor
                             // a second print would start after the last row and output only the
                             // headers.
                             this.Rowindex = 0;
+                            // 预览后 Mono 的预览控件仍留作打印控制器，打印前换回标准打印
+                            this.PrintDoc.PrintController = new StandardPrintController();
                             this.PrintDoc.Print();
                             this.Indx++;
                         }

@@ -852,7 +852,7 @@ namespace EasyMonitor
           {
               sw.WriteLine(Lan.GetEn("导出时间")+DateTime.Now.ToString());
               sw.WriteLine(lab_findInfo.Text);
-              sw.WriteLine( columnHeader1.Text + "\t" + columnHeader6.Text + "\t" + columnHeader2.Text +"\t" + columnHeader7.Text + "\t" + columnHeader3.Text + "\t" + columnHeader5.Text + "\t" + columnHeader4.Text + "\t" + columnHeader8.Text);
+              sw.WriteLine( columnHeader1.Text + "\t" + columnHeader6.Text + "\t" + columnHeader7.Text +"\t" + columnHeader2.Text + "\t" + columnHeader5.Text + "\t" + columnHeader4.Text + "\t" + columnHeader8.Text + "\t" + columnHeader9.Text);
                 
               i = item.Count;
 
