@@ -965,6 +965,7 @@ namespace EasyMonitor
             this.ZSRY,
             this.ZSTime});
             this.dgvAlarmData.Name = "dgvAlarmData";
+            this.dgvAlarmData.ContextMenuStrip = this.contextMenuStrip1;
             this.dgvAlarmData.ReadOnly = true;
             this.dgvAlarmData.RowTemplate.DefaultCellStyle.Font = new System.Drawing.Font("宋体", 10.5F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(134)));
             this.dgvAlarmData.RowTemplate.Height = 23;
