@@ -26,7 +26,7 @@ Needs socat. Mono's SerialPort cannot open a pty by itself (DTR/RTS ioctls fail)
 with LD_PRELOAD of ptyserial.c built as a .so (see that file). Each UDP logger needs its own "ip"
 (127.0.0.1, 127.0.0.2, ...; all of 127/8 is local), since every frame carries unit 1.
 Logger keys (JSON object or key=value list): address, temperature, humidity, temperature2,
-humidity2, fault, model, ip, aosong, lat, lon, speed, limits {temp_top, temp_bottom, humi_top,
+humidity2, fault, model, ip, aosong, bad_crc, lat, lon, speed, limits {temp_top, temp_bottom, humi_top,
 humi_bottom} (or temp_top=... on the command line), records: a number N (N records, one a minute,
 ending now) or a list of ["yyyy-mm-dd hh:mm[:ss]", temperature, humidity].
 """
@@ -64,6 +64,7 @@ class Logger:
         self.model = int(d.get('model', 1485))
         self.ip = d.get('ip')
         self.aosong = d.get('aosong') in (True, 1, '1', 'true')
+        self.bad_crc = d.get('bad_crc') in (True, 1, '1', 'true')   # RTU replies carry a broken CRC
         self.gps = [str(d.get(k, '0')) for k in ('lat', 'lon', 'speed')]
         lim = d.get('limits', d)
         # Registers 12..19: limit/enable pairs (Register.PC2DEV_1485), 28 delay, 29/30 offsets,
@@ -184,7 +185,8 @@ def rtu_bus(loggers):
         lg = by_addr.get(frame[0])
         r = answer(lg, frame[1:-2]) if lg else None
         if r:
-            return r[0] if r[1] else with_crc(bytes([frame[0]]) + r[0])
+            reply = r[0] if r[1] else with_crc(bytes([frame[0]]) + r[0])
+            return reply[:-1] + bytes([reply[-1] ^ 0xFF]) if lg.bad_crc else reply
     return handle
 
 def udp_logger(lg, port):
