@@ -165,6 +165,10 @@ namespace EasyMonitor
                 panel_Main.Width = Program.Param.MapWidth;
                 panel_Main.Height = Program.Param.MapHeight;
             }
+            else
+            {
+                panel_Main.Size = splitContainer1.Panel1.Size;
+            }
             InitUI();
         }
         #endregion
@@ -387,6 +391,17 @@ namespace EasyMonitor
             tcpClient = null;
             objMH6401_List.Clear();
             PlaySound(false);
+            if (Program.Param.UseControlBoard)
+            {
+                try
+                {
+                    ControlBoardClose();
+                }
+                catch (Exception ex)
+                {
+                    InsterSysEvents(LAN_EV_SYSINFO, ex.Message);
+                }
+            }
             SetRunUI(false);
             InsertSysLog(Lan.GetEn("停止监控"));
             RefreshControls();

@@ -142,10 +142,11 @@ namespace GSMMODEM
             throw new TimeoutException("No answer from the modem to " + text.Trim());
         }
 
-        /// <summary>What the modem has sent so far, without waiting.</summary>
+        /// <summary>What the modem has sent so far, without waiting (Mono's ReadExisting blocks
+        /// while nothing has arrived, so only what BytesToRead counts is read).</summary>
         private string ReadAvailable()
         {
-            if (port != null) return port.ReadExisting();
+            if (port != null) return port.BytesToRead > 0 ? port.ReadExisting() : string.Empty;
             byte[] buffer = new byte[1024];
             int count = (int)read(fd, buffer, (IntPtr)buffer.Length);
             return count > 0 ? Encoding.ASCII.GetString(buffer, 0, count) : string.Empty;

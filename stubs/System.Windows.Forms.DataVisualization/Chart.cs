@@ -28,7 +28,8 @@ namespace System.Windows.Forms.DataVisualization.Charting
     public class NamedCollection<T> : Collection<T> where T : class
     {
         readonly Func<T, string> name;
-        internal NamedCollection(Func<T, string> name) { this.name = name; }
+        readonly Action<T> changed;
+        internal NamedCollection(Func<T, string> name, Action<T> changed = null) { this.name = name; this.changed = changed; }
         public T this[string key]
         {
             get
@@ -43,6 +44,12 @@ namespace System.Windows.Forms.DataVisualization.Charting
             if (this.Any(x => name(x) == name(item)))
                 throw new ArgumentException("A chart element with the name '" + name(item) + "' already exists.");
             base.InsertItem(index, item);
+            changed?.Invoke(item);
+        }
+        protected override void ClearItems()
+        {
+            base.ClearItems();
+            changed?.Invoke(null);
         }
     }
 
@@ -101,6 +108,10 @@ namespace System.Windows.Forms.DataVisualization.Charting
 
     public class DataPointCollection : Collection<DataPoint>
     {
+        /// <summary>Redraws the chart that shows these points.</summary>
+        internal Action Changed;
+        protected override void InsertItem(int index, DataPoint item) { base.InsertItem(index, item); Changed?.Invoke(); }
+        protected override void ClearItems() { base.ClearItems(); Changed?.Invoke(); }
         /// <summary>A text or DateTime X becomes the point's axis label, the point sits at its index; Y texts are read as numbers.</summary>
         public int AddXY(object xValue, params object[] yValue)
         {
@@ -166,7 +177,7 @@ namespace System.Windows.Forms.DataVisualization.Charting
         public Chart()
         {
             ChartAreas = new NamedCollection<ChartArea>(a => a.Name);
-            Series = new NamedCollection<Series>(s => s.Name);
+            Series = new NamedCollection<Series>(s => s.Name, s => { if (s != null) s.Points.Changed = Invalidate; Invalidate(); });
             Legends = new NamedCollection<Legend>(l => l.Name);
             Printing = new PrintingManager(this);
             BackColor = Color.White;

@@ -137,8 +137,9 @@ def answer(lg, pdu):
     if fc == 6:
         lg.write(start, [n])
         return bytes(pdu[:5]), False
-    if fc == 0x10 and start != 0x5CC5 and len(pdu) >= 6 + 2 * n:
-        lg.write(start, [pdu[6 + 2 * i] << 8 | pdu[7 + 2 * i] for i in range(n)])
+    if fc == 0x10 and start != 0x5CC5 and len(pdu) >= 8:
+        # The registers the frame carries: FrmSynDev's UDP alarm write counts 30 and carries 20.
+        lg.write(start, [pdu[6 + 2 * i] << 8 | pdu[7 + 2 * i] for i in range(min(n, (len(pdu) - 6) // 2))])
         return bytes(pdu[:5]), False
     return None
 

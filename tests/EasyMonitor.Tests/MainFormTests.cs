@@ -1,5 +1,7 @@
 using System;
+using System.Diagnostics;
 using System.IO;
+using System.Linq;
 using System.Net.Sockets;
 using System.Reflection;
 using System.Threading;
@@ -82,6 +84,57 @@ namespace EasyMonitor.Tests
                 Assert.False(MyControl.RunStatus);
                 Thread.Sleep(500);
                 Assert.Throws<SocketException>(() => new TcpClient().Connect("127.0.0.1", Program.Param.EthPort));
+            }
+        }
+
+        [Fact]
+        public void NewProject_MapWithoutPictureOrSize_FillsItsPane()
+        {
+            using (FrmMain f = new FrmMain())
+            {
+                Program.Param = new Config();
+                Call(f, "ReadConfig");
+                Assert.Equal(Field<SplitContainer>(f, "splitContainer1").Panel1.Size, Field<Panel>(f, "panel_Main").Size);
+            }
+        }
+
+        [Fact]
+        public void StopStatus_SwitchesTheControlBoardOff()
+        {
+            // the control board stand-in on a pty (Mono's SerialPort needs LD_PRELOAD of stubs/devices/ptyserial.c)
+            string root = AppDomain.CurrentDomain.BaseDirectory;
+            while (!Directory.Exists(Path.Combine(root, "stubs"))) root = Path.GetDirectoryName(root.TrimEnd('/'));
+            string link = Path.Combine(Path.GetTempPath(), "em-board-" + Guid.NewGuid().ToString("N"));
+            Process board = Process.Start(new ProcessStartInfo("python3", "-u " + Path.Combine(root, "stubs/devices/loggers.py") + " --identify= --board " + link)
+                { UseShellExecute = false, RedirectStandardOutput = true });
+            string log = "";
+            board.OutputDataReceived += (s, e) => { lock (board) log += e.Data + "\n"; };
+            board.BeginOutputReadLine();
+            try
+            {
+                for (int i = 0; i < 100 && !log.Contains("pty ready"); i++) Thread.Sleep(50);
+                using (FrmMain f = new FrmMain())
+                {
+                    Program.ErrorDlg = new FrmErrorLog();
+                    Program.Param = new Config { UseControlBoard = true, BeepEN = true };
+                    Program.Param.CtrlBoardComm.PortName = link;
+                    MyControl.RunStatus = true;
+                    Call(f, "ControlBoard", true);   // an alarm pass
+                    for (int i = 0; i < 40 && !log.Contains("relay A on"); i++) Thread.Sleep(50);
+                    Assert.Contains("board: relay A on", log);
+                    Call(f, "StopStatus");
+                    Thread.Sleep(300);
+                    lock (board)
+                    {
+                        Assert.EndsWith("relay A off", log.Split('\n').Last(l => l.Contains("relay A")));
+                        Assert.EndsWith("beeper off", log.Split('\n').Last(l => l.Contains("beeper")));
+                    }
+                }
+            }
+            finally
+            {
+                Process.Start("kill", board.Id.ToString()).WaitForExit();   // TERM: the stand-in ends its socat
+                board.WaitForExit();
             }
         }
 
