@@ -334,10 +334,10 @@ namespace EasyMonitor
                             for (int j = 0; j < Program.Param.Controls.Count; j++)
                             {
                                 // A module matches when its transport number equals the channel as
-                                // text, it is a Comet_Snow device, and its address equals the
+                                // text, it is a 无线节点 device, and its address equals the
                                 // record's address.
                                 if (Program.Param.Controls.Values[j].TransportNumber == lastCh.ToString()
-                                    && Program.Param.Controls.Values[j].DevType == DeviceModel.DeviceType.Comet_Snow
+                                    && Program.Param.Controls.Values[j].DevType == DeviceModel.DeviceType.无线节点
                                     && Program.Param.Controls.Values[j].Address == alarmAddress)
                                 {
                                     dinfo = Program.Param.Controls.Values[j];
@@ -480,7 +480,7 @@ namespace EasyMonitor
                             for (int i = 0; i < Program.Param.Controls.Count; i++)
                             {
                                 if (Program.Param.Controls.Values[i].TransportNumber == bchanle.ToString()
-                                    && Program.Param.Controls.Values[i].DevType == DeviceModel.DeviceType.Comet_Snow
+                                    && Program.Param.Controls.Values[i].DevType == DeviceModel.DeviceType.无线节点
                                     && Program.Param.Controls.Values[i].Address == bdevAddress)
                                 {
                                     dinfo = Program.Param.Controls.Values[i];
@@ -621,11 +621,11 @@ namespace EasyMonitor
                             else
                             {
                                 // Same match rule as for history lines: transport number as text,
-                                // Comet_Snow type, and address.
+                                // 无线节点 type, and address.
                                 for (int i = 0; i < Program.Param.Controls.Count; i++)
                                 {
                                     if (Program.Param.Controls.Values[i].TransportNumber == bchanle.ToString()
-                                        && Program.Param.Controls.Values[i].DevType == DeviceModel.DeviceType.Comet_Snow
+                                        && Program.Param.Controls.Values[i].DevType == DeviceModel.DeviceType.无线节点
                                         && Program.Param.Controls.Values[i].Address == bdevAddress)
                                     {
                                         dinfo = Program.Param.Controls.Values[i];

@@ -155,6 +155,9 @@ namespace EasyMonitor.Tests
 
                 Program.Param.DataBaseType = 2;
                 Program.Param.ConnectionString = "Data Source=" + Path.Combine(Path.GetTempPath(), Guid.NewGuid() + ".sdf");
+                // a node as FrmMasterHost inserts it: 无线节点, TransportNumber = the host's address (the records' channel)
+                Module.ModuleInfo node = new Module.ModuleInfo { DevName = "一号节点", DevType = Module.DeviceModel.DeviceType.无线节点, TransportNumber = "1", Address = 1 };
+                Program.Param.Controls.Add(node.Key, node);
                 using (FrmDevSel ds = new FrmDevSel())
                 {
                     IntPtr handle = ds.Handle;
@@ -170,7 +173,7 @@ namespace EasyMonitor.Tests
                         Application.DoEvents();
                     Assert.True(saved.WaitOne(0));
                 }
-                Assert.Contains(FrmMain.SaveDataBuff.ToArray(), h => h.TempValue == 23.5f && h.DateTime == new DateTime(2024, 5, 1, 10, 0, 0));
+                Assert.Contains(FrmMain.SaveDataBuff.ToArray(), h => h.TempValue == 23.5f && h.DateTime == new DateTime(2024, 5, 1, 10, 0, 0) && h.DevKey == node.Key);
                 Assert.True(new DataCentre.BLLAlarmData(2, Program.Param.ConnectionString).DataExist(new DateTime(2024, 5, 1, 10, 5, 0), "", "", "1"));
             }
         }
