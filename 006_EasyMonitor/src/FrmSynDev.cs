@@ -732,9 +732,9 @@ namespace EasyMonitor
         /// <summary>
         /// Copies the form's alarm and logging fields into each checked device and sends them. The
         /// limits are validated once, before the loop. AlarmPresetName is set on every checked
-        /// device, including types that are passed over or fail. For RD310, THD_HM and TP400_TH the
-        /// form values are stored in tag before sending, so the ModuleInfo keeps them even when the
-        /// send fails.
+        /// device, including types that are passed over or fail. For RD310, THD_HM, TP400_TH, TP501E
+        /// and MEL101N the form values are stored in tag before sending, so the ModuleInfo keeps them
+        /// even when the send fails.
         /// </summary>
         private void btn_Down2DEV_Click(object sender, EventArgs e)
         {
@@ -802,6 +802,18 @@ namespace EasyMonitor
                             // DoEvents lets the status text paint before the UDP call blocks.
                             this.listView1.CheckedItems[i].SubItems[3].Text = Lauguage.Lan.GetEn("正在同步");
                             Application.DoEvents();
+                            tag.TempTopAlarmValue = (float) this.num_TempTop.Value;
+                            tag.TempButAlarmValue = (float) this.num_TempBut.Value;
+                            tag.HumiTopAlarmValue = (float) this.num_HumiTop.Value;
+                            tag.HumiButAlarmValue = (float) this.num_HumiBut.Value;
+                            tag.TempTopEn = this.chk_TempTop.Checked;
+                            tag.TempButEn = this.chk_TempBut.Checked;
+                            tag.HumiTopEn = this.chk_HumiTop.Checked;
+                            tag.HumiButEn = this.chk_HumiBut.Checked;
+                            tag.DelayOutput = (ushort) this.num_DelayOutput.Value;
+                            tag.TempAdjust = (float) this.num_TempAdjust.Value;
+                            tag.HumiAdjust = (float) this.num_HumiAdjust.Value;
+                            tag.BuzzerEn = this.chk_Buzzer.Checked;
                             // Bytes 0–5 are the fixed prefix, and the inner frame starts at 6 with
                             // 1 in the address slot. Value/enable pairs fill 13–28, the adjusts
                             // 29–32, DelayOutput 33–34, and the buzzer 35–36. Zeros fill 37–52,

@@ -219,9 +219,13 @@ namespace EasyMonitor.Tests
                     info.TempTopAlarmValue = 8f;
                     Call(f, "btn_PC2DEV_Click", null, EventArgs.Empty);
                     Call(f, "btn_SynTime_Click", null, EventArgs.Empty);
+                    Assert.Equal(new byte[] { 0, 80 }, written.Skip(6).Take(2));
+
+                    Field<NumericUpDown>(f, "num_TempTop").Value = 33.5m;   // 报警参数 → 下移设备 sends the form's limits
+                    Call(f, "btn_Down2DEV_Click", null, EventArgs.Empty);
                     yes.Stop();
                 }
-                Assert.Equal(new byte[] { 0, 80 }, written.Skip(6).Take(2));
+                Assert.Equal(new byte[] { 0x01, 0x4F }, written.Skip(6).Take(2));
                 Assert.Equal(DateTime.Now.Year - 2000, clock[9]);
                 Program.Param = new Config();
             }
