@@ -139,6 +139,34 @@ namespace EasyMonitor.Tests
         }
 
         [Fact]
+        public void EnglishMode_ReloadedWindowTakesEnglishCaptionsAndTable()
+        {
+            string file = Path.Combine(Path.GetTempPath(), Guid.NewGuid() + ".cfg");
+            using (FrmMain f = new FrmMain())
+            {
+                Program.Param = new Config { Language = 1 };
+                Call(f, "SaveFile", file);   // 语言 → English saves, then ReLoadFrm makes a new window
+            }
+            try
+            {
+                using (FrmMain en = new FrmMain())
+                {
+                    Assert.Equal("System", Field<ToolStripMenuItem>(en, "menu_Sys").Text);
+                    Assert.Equal("Alarm Type", Field<ColumnHeader>(en, "columnHeader2").Text);
+                    // the alarm switches in FrmMain.5 and FrmMain.Designer match these English texts
+                    Assert.Equal("Upper temperature limit", Lauguage.Lan.GetEn("温度上限"));
+                }
+            }
+            finally
+            {
+                new Lauguage.Lan(0);
+                Thread.CurrentThread.CurrentUICulture = new System.Globalization.CultureInfo("zh-CN");
+                Program.Param = new Config();
+                File.Delete(file);
+            }
+        }
+
+        [Fact]
         public void DeviceTree_TellsRootAreaAndDeviceApart()
         {
             using (FrmMain f = new FrmMain())

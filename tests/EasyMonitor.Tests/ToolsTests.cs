@@ -26,10 +26,11 @@ namespace EasyMonitor.Tests
         }
 
         [Fact]
-        public void Lan_GetEn_WithoutTable_ReturnsTextAsGiven()
+        public void Lan_GetEn_TextWithoutEntry_ReturnsTextAsGiven()
         {
             new Lauguage.Lan(1);
-            Assert.Equal("系统登录", Lauguage.Lan.GetEn("系统登录"));
+            Assert.Equal("表中没有的文字", Lauguage.Lan.GetEn("表中没有的文字"));
+            new Lauguage.Lan(0);
         }
 
         [Fact]
