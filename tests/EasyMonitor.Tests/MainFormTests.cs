@@ -72,6 +72,7 @@ namespace EasyMonitor.Tests
                 probe.Start();
                 Program.Param.EthPort = ((System.Net.IPEndPoint)probe.LocalEndpoint).Port;
                 probe.Stop();
+                IntPtr handle = f.Handle;   // as when shown: the service threads' events go through BeginInvoke
 
                 Call(f, "RunStatus");
                 Assert.True(MyControl.RunStatus);

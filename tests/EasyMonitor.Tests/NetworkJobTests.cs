@@ -31,6 +31,7 @@ namespace EasyMonitor.Tests
         public NetworkJobTests()
         {
             frm = new FrmMain();
+            IntPtr handle = frm.Handle;   // as when shown: the threads' events go through BeginInvoke, which Wait pumps
             Program.Param = new Config();
             Program.Param.DataBaseType = 2;
             Program.Param.ConnectionString = "Data Source=" + db;
@@ -127,7 +128,8 @@ namespace EasyMonitor.Tests
 
         static bool Wait(Func<bool> done, int ms = 15000)
         {
-            for (int i = 0; i < ms / 100 && !done(); i++) Thread.Sleep(100);
+            for (int i = 0; i < ms / 100 && !done(); i++) { Application.DoEvents(); Thread.Sleep(100); }
+            Application.DoEvents();
             return done();
         }
 
