@@ -26,6 +26,7 @@ namespace Tools
         private TcpClient m_Socket; //Socket套接字实例
         private IPAddress m_IP=null; //主机IP
         private int m_Port; //主机端口
+        private List<byte> m_Pending = new List<byte>(); //尚未处理的接收数据
         
 #endregion
 #region 构造函数
@@ -81,10 +82,19 @@ namespace Tools
                     //结束当前接收操作
                     int nRead = tcpClient.Client.EndReceive(ar);
                     // A command is exactly 10 bytes: 0x55, the command, byte 2 (not read), start
-                    // yy/mm/dd, finish yy/mm/dd, then 0xAA. Any other read length, including 0
-                    // when the peer closes, is handled as a disconnect.
-                    if (nRead == 10)
+                    // yy/mm/dd, finish yy/mm/dd, then 0xAA. Received bytes are collected and each
+                    // complete 10-byte command is handled; a read of 0 when the peer closes is
+                    // handled as a disconnect.
+                    if (nRead > 0)
                     {
+                        for (int n = 0; n < nRead; n++)
+                        {
+                            m_Pending.Add(obj.buffer[n]);
+                        }
+                        while (m_Pending.Count >= 10)
+                        {
+                        m_Pending.CopyTo(0, obj.buffer, 0, 10);
+                        m_Pending.RemoveRange(0, 10);
                         // A frame with wrong markers or an unknown command byte is dropped, but
                         // reception goes on.
                         if (obj.buffer[0] == 0x55 && obj.buffer[9] == 0xAA)
@@ -144,15 +154,19 @@ namespace Tools
                                     break;
                             }
                         }
-                        // Receiving is re-armed only after a 10-byte read. After a disconnect
-                        // nothing listens any more.
+                        }
+                        // Receiving is re-armed after every read that returned data. After a
+                        // disconnect nothing listens any more.
                         tcpClient.Client.BeginReceive(obj.buffer, 0, StateObject.BufferSize, SocketFlags.None, OnRecevie, obj);
                     }
                     else
                     {
                         ClientEventArgs e = new ClientEventArgs();
                         e.Message = "远程服务器已经断开";
-                        Message(this, e);
+                        if (Message != null)
+                        {
+                            Message(this, e);
+                        }
                         m_Socket.Close();
                     }
                 }
@@ -162,7 +176,10 @@ namespace Tools
             {
                 ClientEventArgs args = new ClientEventArgs();
                 args.Message = "远程服务器已经断开";
-                Message(this, args);
+                if (Message != null)
+                {
+                    Message(this, args);
+                }
                 m_Socket.Close();
             }
         }
