@@ -334,13 +334,14 @@ namespace Tools
           
             // Receive overwrites this with the sender's address.
             IPEndPoint RmPoint = new IPEndPoint(new IPAddress(0), port);
+            UdpClient client = null;
             try
             {
                 //初始化接收区
 
                 ReadBuff = new byte[UdpState.BufferSize];
                 
-                UdpClient client = new UdpClient();
+                client = new UdpClient();
                 client.Client.ReceiveBufferSize = UdpState.BufferSize;
                 // Connect limits incoming datagrams to those from ip:port.
                 client.Connect(ip, port);
@@ -366,6 +367,10 @@ namespace Tools
             catch
             {
                 return 0;
+            }
+            finally
+            {
+                if (client != null) client.Close();
             }
         }
         #endregion
