@@ -13,7 +13,7 @@ namespace Tools
         private int _baudrate;
         private int _databit;
         private Handshake _handshake;
-        private StopBits _stopbits;
+        private StopBits _stopbits = StopBits.One;
         private Parity _parity;
         private SerialPort _port;
 
@@ -144,8 +144,8 @@ namespace Tools
         {
             get
             {
-                // Nine bytes are written although only eight are filled; the ninth goes out as 0.
-                byte[] sendArray = new byte[9];
+                // Eight bytes are filled and written.
+                byte[] sendArray = new byte[8];
                 byte[] receiveArray = new byte[8];
                 if (OpenComm() == true)
                 {
@@ -159,7 +159,7 @@ namespace Tools
                     sendArray[7] = 0xCA;
                     _port.DiscardInBuffer();
                     _port.DiscardOutBuffer();
-                    _port.Write(sendArray, 0, 9);
+                    _port.Write(sendArray, 0, 8);
                     // This 50 ms is the whole wait; a reply that arrives later is not read.
                     System.Threading.Thread.Sleep(50);
                     // The reply is read only if exactly 7 bytes are waiting.
@@ -185,9 +185,8 @@ namespace Tools
         }
 
         /// <summary>
-        /// Always closes and reopens, so the latest property values take effect. Only the name,
-        /// baud rate, data bits and handshake are applied; stop bits and parity keep SerialPort's
-        /// defaults.
+        /// Always closes and reopens, so the latest property values take effect. The name,
+        /// baud rate, data bits, handshake, stop bits and parity are applied.
         /// </summary>
         private bool OpenComm()
         {
@@ -205,6 +204,8 @@ namespace Tools
                 _port.BaudRate = _baudrate;
                 _port.DataBits = _databit;
                 _port.Handshake = _handshake;
+                _port.StopBits = _stopbits;
+                _port.Parity = _parity;
                 _port.Open();
                 return true;
             }
