@@ -98,7 +98,7 @@ namespace Tools
                 // Together with the sleeps below, this blocks the caller for about 1650 ms (1000 +
                 // 3×50 + 500).
                 System.Threading.Thread.Sleep(1000);
-                if (client == null) client = new TcpClient();
+                if (client == null || !client.Connected) client = new TcpClient();
                 if (!client.Connected) client.Connect(hostIP, hostPort);
            
                 client.Client.Send(DelCMD);
@@ -165,6 +165,7 @@ namespace Tools
         public bool Start()
         {
             bool bRE = false;        
+            bool bDownloading = false;
             byte[] buff = new byte[1024*10];
 
             try
@@ -202,6 +203,7 @@ namespace Tools
                     {
                         // A new stream, so GetStream exposes only this download's bytes.
                         mStream = new MemoryStream();
+                        bDownloading = true;
                         client.Client.Send(GetRecordDataCMD);
                         client.ReceiveTimeout = 1000;
 
@@ -242,7 +244,7 @@ namespace Tools
             {
                 // Receive timeouts also land here. A download that stalls near the end can return
                 // true while still raising code 2.
-                if (mStream.Length >= (FileSize - 1024 * 10))
+                if (bDownloading && mStream.Length >= (FileSize - 1024 * 10))
                 {
                     bRE = true;
                 }
