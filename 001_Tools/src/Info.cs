@@ -21,7 +21,7 @@ namespace Tools
         public int cbSize;
         public GUID ClassGuid;
         public int DevInst;
-        public int Reserved;
+        public IntPtr Reserved;
     }
 
     /// <summary>
