@@ -46,9 +46,10 @@ namespace Tools
         {
             labMax.Text = "Max:" + max.ToString();
             labMin.Text ="Min:"+ min.ToString();
-            // Only the index is reset here. The sign slot and the dot flag keep their values from
-            // an earlier entry.
+            // The index, the sign slot and the dot flag are reset for each new entry.
             m_Index = 2;
+            NumberBuff[1] = "";
+            m_Dot = false;
             m_MaxValue = max;
             m_MinValue = min;
             return base.ShowDialog();
@@ -72,11 +73,11 @@ namespace Tools
         private void btn_8_Click(object sender, EventArgs e)
         {
             string str = string.Empty; ;
-            // Post-increment compares the old index and stores at the new one, so at most 7
+            // Pre-increment stores at the next slot, so at most 7
             // characters are kept (slots 3..9).
-            if (m_Index++ < 9)
+            if (m_Index < 9)
             {
-                NumberBuff[m_Index] = ((Button)sender).Tag.ToString();
+                NumberBuff[++m_Index] = ((Button)sender).Tag.ToString();
                 for (int a = 2; a < m_Index + 1; a++)
                 {
                     str += NumberBuff[a];
@@ -104,9 +105,9 @@ namespace Tools
                 // Allows only one decimal point per entry.
                 if (m_Dot == false)
                 {
-                    if (m_Index++ < 9)
+                    if (m_Index < 9)
                     {
-                        NumberBuff[m_Index] = ".";
+                        NumberBuff[++m_Index] = ".";
                         for (int a = 1; a < m_Index + 1; a++)
                         {
                             str += NumberBuff[a];
@@ -142,7 +143,11 @@ namespace Tools
             }
             else
             {
-                valP = Convert.ToSingle(label1.Text);
+                if (!float.TryParse(label1.Text, out valP))
+                {
+                    label1.Text = "0";
+                    return;
+                }
                 // Out of range keeps the dialog open and shows a message. The next key press
                 // rebuilds the display.
                 if (valP > m_MaxValue)
