@@ -2148,11 +2148,11 @@ namespace Tools
                                         this.m_ErrorCount = 0;
                                         t = 0f;
                                         h = 0f;
-                                        // For ETH_TH, bit 7 of byte 5 is the sign, and it is
-                                        // masked off before the word is negated.
+                                        // For ETH_TH, bit 7 of byte 5 is the sign, and the
+                                        // word is two's-complement negative.
                                         if (((Data[5] & 128) == 128)) // 温度符号
                                         {
-                                            Temp = (byte)(Data[5] & 127);
+                                            Temp = (byte)Data[5];
                                             Temp = (ushort)(Temp << 8);
                                             Temp |= (ushort)Data[6];
                                             Temp = (ushort)(~Temp + 1);
@@ -2421,6 +2421,10 @@ namespace Tools
                                                 this.m_TempButAlarm = System.Convert.ToBoolean(Data[10 - ModuleInfo.StartRegisterAddr * 2]);
                                                 this.m_HumiTopAlarm = System.Convert.ToBoolean(Data[12 - ModuleInfo.StartRegisterAddr * 2]);
                                                 this.m_HumiButAlarm = System.Convert.ToBoolean(Data[14 - ModuleInfo.StartRegisterAddr * 2]);
+                                                m_ModuleInfo.TempTopAlarm = m_TempTopAlarm;
+                                                m_ModuleInfo.TempButAlarm = m_TempButAlarm;
+                                                m_ModuleInfo.HumiTopAlarm = m_HumiTopAlarm;
+                                                m_ModuleInfo.HumiButAlarm = m_HumiButAlarm;
                                             }
                                             else
                                             {

@@ -30,10 +30,10 @@ namespace EasyMonitor.Tests
                 0, tempTop, 0, 0, 0, 0, 0, 0, 0, 0, 0x05, 0xCD);
         }
 
-        private static MyControl Logger(ushort addr)
+        private static MyControl Logger(ushort addr, DeviceModel.DeviceType type = DeviceModel.DeviceType.RS485)
         {
             MyControl.RunStatus = true;   // replies are taken only while monitoring runs
-            ModuleInfo info = new ModuleInfo { DevType = DeviceModel.DeviceType.RS485, Address = addr, ErrorCount = 1 };
+            ModuleInfo info = new ModuleInfo { DevType = type, Address = addr, ErrorCount = 1 };
             MyControl mc = new MyControl(info);
             mc.CreateControl();
             Assert.NotEqual(IntPtr.Zero, mc.Handle);
@@ -103,6 +103,13 @@ namespace EasyMonitor.Tests
             Assert.False(a.TempTopAlarm);
             Assert.Equal(35.5f, b.TempValue);
             Assert.True(b.TempTopAlarm);
+
+            // An ETH_TH logger sends a temperature below zero as a two's-complement word: 0xFFCE is -5.0.
+            MyControl c = Logger(3, DeviceModel.DeviceType.ETH_TH);
+            c.ReceiveBytes = Rtu(3, 3, 4, 0x02, 0x58, 0xFF, 0xCE);
+            Pump(() => c.IsOnline);
+            Assert.Equal(-5.0f, c.TempValue);
+            Assert.Equal(60.0f, c.HumiValue);
 
             for (int i = 0; i < 3; i++) b.TimeOut();   // ErrorCount + 2 silent polls
             Pump(() => !b.IsOnline);
