@@ -27,9 +27,9 @@ namespace Tools
             public bool CreateXmlFileConfig(string rootText,string[] felid, string[] defaultValue, string path)
             {
                 bool resultState = false;
-                // Only two or more keys produce a file; a single key or an empty array returns
+                // Only one or more keys produce a file; an empty array returns
                 // false without writing anything.
-                if (felid.Length > 1)
+                if (felid.Length > 0)
                 {
                     //声明文档对象
                     XmlDocument doc = new XmlDocument();
