@@ -32,7 +32,7 @@ namespace Module
         {
             // The starting ID is the creation time to the second, so nodes created within the same
             // second begin with identical IDs.
-            this.m_ID = DateTime.Now.ToString("yyyyMMddhhmmss");
+            this.m_ID = DateTime.Now.ToString("yyyyMMddHHmmss");
             this.m_ParentID = string.Empty;
             this.m_Name = string.Empty;
             this.m_Image = new byte[0];
