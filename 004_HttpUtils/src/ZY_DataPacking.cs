@@ -12,6 +12,7 @@ namespace HttpUtils
         private string m_appsecret = string.Empty;
         private string m_company = "示例物流数据对接服务";
         private string m_url = string.Empty;
+        private string m_baseUrl = string.Empty;
         private int m_uploadType = 0;
         
         public ZY_DataPacking()
@@ -33,7 +34,7 @@ namespace HttpUtils
         public string URL
         {
             get { return m_url; }
-            set { m_url = value; }
+            set { m_url = value; m_baseUrl = value; }
         }
 
         public string AppKey
@@ -137,9 +138,8 @@ namespace HttpUtils
                     + "&temperature=" + v1 + "&time=" + createdate + "&timestamp=" + timespan.ToString();
             signature = CalcHas1(param);
 
-            // URL grows on every call, so after two calls it holds two path suffixes; reset URL
-            // before each upload.
-            m_url = m_url + "/" + m_appkey + "/" + timespan.ToString() + "/" + signature;
+            // URL is rebuilt from the base URL on every call, so it holds only one path suffix.
+            m_url = m_baseUrl + "/" + m_appkey + "/" + timespan.ToString() + "/" + signature;
 
             state.Append("{\"code\":\"" + serial + "\",");
             state.Append("\"time\":\"" + createdate + "\",");
