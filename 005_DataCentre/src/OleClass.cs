@@ -248,23 +248,30 @@ namespace DataCentre
         public DataSet GetListByPage(string strWhere, string orderby, int startIndex, int endIndex)
         {
             StringBuilder strSql = new StringBuilder();
-            strSql.Append("SELECT * FROM ( ");
-            strSql.Append(" SELECT ROW_NUMBER() OVER (");
+            string order;
             if (!string.IsNullOrEmpty(orderby.Trim()))
             {
-                strSql.Append("order by T." + orderby);
+                order = "order by T." + orderby;
             }
             else
             {
-                strSql.Append("order by T.sID desc");
+                order = "order by T.sID desc";
             }
-            strSql.Append(")AS Row, T.*  from tab_class T ");
+            strSql.AppendFormat("SELECT TOP {0} T.* from tab_class T WHERE 1=1", endIndex - startIndex + 1);
             if (!string.IsNullOrEmpty(strWhere.Trim()))
             {
-                strSql.Append(" WHERE " + strWhere);
+                strSql.Append(" AND (" + strWhere + ")");
             }
-            strSql.Append(" ) TT");
-            strSql.AppendFormat(" WHERE TT.Row between {0} and {1}", startIndex, endIndex);
+            if (startIndex > 1)
+            {
+                strSql.AppendFormat(" AND T.sID NOT IN (SELECT TOP {0} T.sID from tab_class T", startIndex - 1);
+                if (!string.IsNullOrEmpty(strWhere.Trim()))
+                {
+                    strSql.Append(" WHERE " + strWhere);
+                }
+                strSql.Append(" " + order + ")");
+            }
+            strSql.Append(" " + order);
             return DbHelperOleDb.Query(strSql.ToString());
         }
 
