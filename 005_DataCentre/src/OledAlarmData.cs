@@ -290,7 +290,7 @@ namespace DataCentre
 
             StringBuilder strSql = new StringBuilder();
             strSql.Append("select DataID,DevName,DevLocation,DevKey,AlarmType,DataValue,AlarmRange,[DateTime],DevType,DevAddr,HandlingMethod,HandlingUser,HandlingTime from tab_AlarmData ");
-            strSql.Append(" where ");
+            strSql.Append(" where 1=1 ");
             OleDbParameter[] parameters = {
 			};
 
