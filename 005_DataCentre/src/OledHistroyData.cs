@@ -214,7 +214,7 @@ namespace DataCentre
             parameters[1].Value = (object)model.ParentID ?? string.Empty;
             if (model.DevType == Module.DeviceModel.DeviceType.VirtualComm)
             {
-                Where = "update tab_HistoryData set DevKey=@DevKey where DevType='" + model.DevType.ToString() + "'and Channel='" + model.StartRegisterAddr.ToString() + "' and ParentID=@ParentID";
+                Where = "update tab_HistoryData set DevKey=@DevKey where DevType='" + model.DevType.ToString() + "' and Channel=" + model.StartRegisterAddr.ToString() + " and ParentID=@ParentID";
                 result = DbHelperOleDb.ExecuteSql(Where, parameters);
             }
             else if (model.DevType == Module.DeviceModel.DeviceType.Meter)
@@ -298,7 +298,7 @@ namespace DataCentre
 
             StringBuilder strSql = new StringBuilder();
             strSql.Append("select DataID,DevName,DevLocation,DevKey,DevType,TempValue,HumiValue,DewValue,TempAlarmRange,HumiAlarmRange,[DateTime],SaveTime,DevAddress,TempUnit,latitude,Longitude,speed,ParentID from tab_HistoryData ");
-            strSql.Append(" where ");
+            strSql.Append(" where 1=1 ");
             OleDbParameter[] parameters = {
 			};           
             HistoryDataInfo model = new HistoryDataInfo();
