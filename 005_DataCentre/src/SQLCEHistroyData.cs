@@ -264,7 +264,7 @@ namespace DataCentre
 			
 			StringBuilder strSql=new StringBuilder();
 			strSql.Append("select DataID,DevName,DevLocation,DevKey,TempValue,HumiValue,DewValue,TempAlarmRange,HumiAlarmRange,[DateTime],SaveTime,DevType,DevAddress,TempUnit,latitude,Longitude,speed,ParentID from tab_HistoryData ");
-			strSql.Append(" where ");
+			strSql.Append(" where 1=1 ");
 			SqlCeParameter[] parameters = {
                
 					};
@@ -339,7 +339,7 @@ namespace DataCentre
         public DataSet GetCompareData(int count,string strWhere)
         {
             StringBuilder strSql = new StringBuilder();
-            strSql.Append("select top "+count.ToString());
+            strSql.Append("select top ("+count.ToString()+") ");
             strSql.Append("* FROM tab_HistoryData ");
             if (strWhere.Trim() != "")
             {

@@ -117,7 +117,7 @@ namespace System.Data.SqlServerCe
             return t.ToString("yyyy-MM-dd HH:mm:ss", CultureInfo.InvariantCulture);
         }
 
-        private static readonly Regex Top = new Regex(@"^\s*select\s+top\s+(\d+)\s*", RegexOptions.IgnoreCase);
+        private static readonly Regex Top = new Regex(@"^\s*select\s+top\s*\(?\s*(\d+)\s*\)?\s*", RegexOptions.IgnoreCase);
         private static readonly Regex Cast = new Regex(@"cast\(\s*('(?:[^']|'')*')\s+as\s+datetime\s*\)", RegexOptions.IgnoreCase);
         private static readonly Regex Literal = new Regex(@"'((?:[^']|'')*)'");
         private static readonly Regex DateLike = new Regex(@"^\s*\d{1,4}[-/.]\d{1,2}[-/.]\d{1,4}(\s+\d{1,2}:\d{2}(:\d{2}(\.\d+)?)?(\s*[^\d\s]{1,4})?)?\s*$");
