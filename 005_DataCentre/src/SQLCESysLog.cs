@@ -44,15 +44,21 @@ namespace DataCentre
             {
                 strSql.Append(" where " + @where);
             }
-            SqlCeDataReader rd=SQLCEHelper.ExecuteReader(strSql.ToString());
+            using (SqlCeDataReader rd=SQLCEHelper.ExecuteReader(strSql.ToString()))
+            {
             while(rd.Read())
             {
                 Module.ModuleInfo info = new Module.ModuleInfo();
-                info.Address = Convert.ToUInt16(rd["DevAddr"].ToString());
+                ushort devAddr;
+                if (UInt16.TryParse(rd["DevAddr"].ToString(), out devAddr))
+                {
+                    info.Address = devAddr;
+                }
                 info.DevName=rd["DevName"].ToString();
                 info.TempValue = Convert.ToUInt16(rd["TempValue"].ToString());
                 info.HumiValue=Convert.ToUInt16(rd["HumiValue"].ToString());
                 lst.Add(info);
+            }
             }
             return lst;
         }

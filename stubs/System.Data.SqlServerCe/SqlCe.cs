@@ -147,12 +147,13 @@ namespace System.Data.SqlServerCe
         }
     }
 
-    public sealed class SqlCeDataReader
+    public sealed class SqlCeDataReader : System.IDisposable
     {
         private readonly SqliteDataReader inner;
         internal SqlCeDataReader(SqliteDataReader inner) { this.inner = inner; }
         public bool Read() { return inner.Read(); }
         public object this[string name] { get { return inner[name]; } }
+        public void Dispose() { inner.Dispose(); }
     }
 
     public sealed class SqlCeDataAdapter
