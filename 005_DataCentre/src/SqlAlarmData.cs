@@ -323,7 +323,7 @@ namespace DataCentre
         {
             StringBuilder strSql = new StringBuilder();
             strSql.Append("select DataID,DevName,DevLocation,DevKey,AlarmType,DataValue,AlarmRange,DateTime,DevType,DevAddr from tab_AlarmData ");
-            strSql.Append(" where ");
+            strSql.Append(" where 1=1 ");
             SqlParameter[] parameters = {
 			};
 
