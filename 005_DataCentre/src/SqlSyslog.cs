@@ -83,15 +83,19 @@ namespace DataCentre
               strSql.Append(" where "+where);
           }
          
-          SqlDataReader sdr = SQLHelper.ExecuteReader(strSql.ToString());
+          using (SqlDataReader sdr = SQLHelper.ExecuteReader(strSql.ToString()))
+          {
           while (sdr.Read())
           {
               ModuleInfo dev = new ModuleInfo();
-              dev.Address = Convert.ToUInt16(sdr["DevAddr"].ToString());
+              ushort devAddr;
+              if (UInt16.TryParse(sdr["DevAddr"].ToString(), out devAddr))
+                  dev.Address = devAddr;
               dev.DevName = sdr["DevName"].ToString();
               dev.TempValue = Convert.ToSingle(sdr["TempValue"].ToString());
               dev.HumiValue = Convert.ToSingle(sdr["HumiValue"].ToString());
               list.Add(dev);
+          }
           }
           return list;
       }
