@@ -189,12 +189,12 @@ namespace DataCentre
                 string strUserID;
                 string strSQL = "SELECT ACode FROM View_QueryRegion WHERE PName=@PName AND CName=@CName AND AName=@AName";
                 Object o = ExecParamScalar(strSQL, Param("@PName", pName), Param("@CName", cName), Param("@AName", aName));
-                strSQL = "SELECT CUserID FROM Client WHERE CUserID LIKE " + ((int)o).ToString() + " ORDER BY CUserID DESC";
+                strSQL = "SELECT CUserID FROM Client WHERE CUserID LIKE '" + ((int)o).ToString() + "%' ORDER BY CUserID DESC";
                 Object myID = DataProvider.Instance.ExecScalar(strSQL);
                 if (myID == null)  //表明是该地区中第一个添加该用户的用户
                     strUserID = (o.ToString() + "000001");
                 else                          //已有该用户，在最大的编号基础上加1
-                    strUserID = ((ulong)myID + 1).ToString();
+                    strUserID = (Convert.ToUInt64(myID) + 1).ToString();
                 userID = strUserID;
                 return true;
             }
