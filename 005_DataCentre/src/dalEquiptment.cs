@@ -167,7 +167,7 @@ namespace DataCentre
             }
             finally
             {
-                reader.Close();
+                if (reader != null) reader.Close();
                 cmd.Dispose();
                 conn.Close();
                 conn.Dispose();
