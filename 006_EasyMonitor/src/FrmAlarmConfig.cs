@@ -193,7 +193,7 @@ namespace EasyMonitor
             {
                 // The pattern is passed to the address dialog, which supplies the entered
                 // AddressBook on OK.
-                if (f.ShowDialog(Lan.GetEn("添加新的邮件地址"), @"Email：", @"\w+([-+.]\w+)*@\w+([-.]\w+)*\.\w+([-.]\w+)*") == DialogResult.OK)
+                if (f.ShowDialog(Lan.GetEn("添加新的邮件地址"), @"Email：", @"\w+([-+.]\w+)*@\w+([-.]\w+)*\.\w+([-.]\w+)*") == DialogResult.OK && !Program.Param.AlarmEmail.ContainsKey(f.AddressBook.Number))
                 {
                     InsertSysLog(Lan.GetEn("添加报警邮件地址") + f.AddressBook.Number);
                     InsertItem(lstEmail, f.AddressBook, 1);
@@ -276,7 +276,7 @@ namespace EasyMonitor
             {
                 using (FrmAddressBooks f = new FrmAddressBooks())
                 {
-                    if (f.ShowDialog(Lan.GetEn("添加新的电话号码"), Lan.GetEn("号码："), @"^\d{11}|\d{13}") == DialogResult.OK)
+                    if (f.ShowDialog(Lan.GetEn("添加新的电话号码"), Lan.GetEn("号码："), @"^\d{11}|\d{13}") == DialogResult.OK && !Program.Param.AlarmTel.ContainsKey(f.AddressBook.Number))
                     {
                         InsertItem(lstTel, f.AddressBook, 2);
                         InsertSysLog(Lan.GetEn("添加新的电话号码") + f.AddressBook.Number);
