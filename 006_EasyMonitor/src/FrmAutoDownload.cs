@@ -1254,6 +1254,7 @@ namespace EasyMonitor
                             // Takes the first configured MH6401 matching transport number and
                             // address. With no match, Dev stays a new ModuleInfo and the record is
                             // still queued with its default name and key.
+                            Dev = new Module.ModuleInfo();
                             for (ushort j = 0; j < Program.Param.Controls.Count; j++)
                             {
                                 if (Program.Param.Controls.Values[j].TransportNumber == T_Num.ToString() && Program.Param.Controls.Values[j].DevType == Module.DeviceModel.DeviceType.MH6401 && Program.Param.Controls.Values[j].Address == Address)
