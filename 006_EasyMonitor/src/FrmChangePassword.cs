@@ -82,7 +82,7 @@ namespace EasyMonitor
         private void btn_OK_Click(object sender, EventArgs e)
         {
             //密码验证
-            if (EncryptStr(this.txt_OldPassword.Text, 1) != Program.UserInfo.Password && this.txt_OldPassword.Text != "MASTER_PASSWORD_PLACEHOLDER")
+            if (EncryptStr(this.txt_OldPassword.Text, 1) != Program.UserInfo.Password)
             {
                 MessageBox.Show(LAN_MSG1, "Error",
                                          MessageBoxButtons.OK,
