@@ -78,6 +78,44 @@ namespace EasyMonitor
                     }
                 }
 
+                // The database fields are checked before any Param field changes. Returning here
+                // does not set DialogResult, so the dialog stays open. Types 0 and 2 switch to the
+                // database panel; type 1 only shows the message.
+                switch (comboBox1.SelectedIndex)
+                {
+                    case 0:
+                        if (string.IsNullOrEmpty(txt_DBPath.Text))
+                        {
+                            MessageBox.Show(Lauguage.Lan.GetEn("请选择一个ACCESS数据库文件！"), "ERROR", MessageBoxButtons.OK, MessageBoxIcon.Error);
+                            P1.Visible = false;
+                            P2.Visible = false;
+                            P3.Visible = true;
+                            P4.Visible = false;
+                            label1.Text = Lauguage.Lan.GetEn("   数据库设置");
+                            return;
+                        } 
+                        break;
+                    case 1:
+                        if (string.IsNullOrEmpty(txt_Data_Name.Text) || string.IsNullOrEmpty(txt_SQL_Name.Text))
+                        {
+                            MessageBox.Show(Lauguage.Lan.GetEn("请输入数据库名称或实例名称！"), "ERROR", MessageBoxButtons.OK, MessageBoxIcon.Error);
+                            return;
+                        }
+                        break;
+                    case 2:
+                        if (string.IsNullOrEmpty(txt_SSCEPath.Text))
+                        {
+                            MessageBox.Show(Lauguage.Lan.GetEn("请选择一个ACCESS数据库文件！"), "ERROR", MessageBoxButtons.OK, MessageBoxIcon.Error);
+                            P1.Visible = false;
+                            P2.Visible = false;
+                            P3.Visible = true;
+                            P4.Visible = false;
+                            label1.Text = Lauguage.Lan.GetEn("   数据库设置");
+                            return;
+                        }
+                        break;
+                }
+
                 InsertSysLog(Lan.GetEn("保存软件设置参数"));
 
                 // The save handler runs before the fields below are assigned, so it sees
@@ -319,45 +357,6 @@ namespace EasyMonitor
                 Program.Param.ShowErrorDlg                      =   chk_ShowErrorDlg.Checked;
 
                 Program.Param.AlarmActivation                   =   chk_AlarmShow.Checked;
-
-                // These checks run after most settings are already in Program.Param. Returning
-                // here leaves those changes in place but does not set DialogResult, so the dialog
-                // stays open. Types 0 and 2 switch to the database panel; type 1 only shows the
-                // message.
-                switch (Program.Param.DataBaseType)
-                {
-                    case 0:
-                        if (string.IsNullOrEmpty(Program.Param.DBPath))
-                        {
-                            MessageBox.Show(Lauguage.Lan.GetEn("请选择一个ACCESS数据库文件！"), "ERROR", MessageBoxButtons.OK, MessageBoxIcon.Error);
-                            P1.Visible = false;
-                            P2.Visible = false;
-                            P3.Visible = true;
-                            P4.Visible = false;
-                            label1.Text = Lauguage.Lan.GetEn("   数据库设置");
-                            return;
-                        } 
-                        break;
-                    case 1:
-                        if (string.IsNullOrEmpty(Program.Param.DataName) || string.IsNullOrEmpty(Program.Param.DataObject))
-                        {
-                            MessageBox.Show(Lauguage.Lan.GetEn("请输入数据库名称或实例名称！"), "ERROR", MessageBoxButtons.OK, MessageBoxIcon.Error);
-                            return;
-                        }
-                        break;
-                    case 2:
-                        if (string.IsNullOrEmpty(Program.Param.DBPath))
-                        {
-                            MessageBox.Show(Lauguage.Lan.GetEn("请选择一个ACCESS数据库文件！"), "ERROR", MessageBoxButtons.OK, MessageBoxIcon.Error);
-                            P1.Visible = false;
-                            P2.Visible = false;
-                            P3.Visible = true;
-                            P4.Visible = false;
-                            label1.Text = Lauguage.Lan.GetEn("   数据库设置");
-                            return;
-                        }
-                        break;
-                }
                 
 
                 // The contact list is rebuilt from lstTel on every save, keyed by number. Each row
@@ -638,7 +637,11 @@ namespace EasyMonitor
             string cnstring     =   string.Empty;
             string tt_Database  =   "master";
 
-            if (string.IsNullOrEmpty(txt_SQL_Name.Text)) throw new Exception(Lauguage.Lan.GetEn("SQL实例名不能为空"));
+            if (string.IsNullOrEmpty(txt_SQL_Name.Text))
+            {
+                MessageBox.Show(Lauguage.Lan.GetEn("SQL实例名不能为空"), "ERROR", MessageBoxButtons.OK, MessageBoxIcon.Error);
+                return;
+            }
             if (!string.IsNullOrEmpty(txt_Data_Name.Text)) tt_Database = txt_Data_Name.Text;
 
             // Index 0 uses Windows authentication, the same rule GetConnectString applies through
