@@ -22,13 +22,14 @@ namespace EasyMonitor
             string strConn = string.Empty;
             if (string.IsNullOrEmpty(txt_SQL_Name.Text))
             {
-                // These exceptions leave the event handler; the catch below covers only the SQL
-                // work.
-                throw new Exception(Lan.GetEn("SQL实例名不能为空"));
+                // These checks run before any SQL work and report through a message box.
+                MessageBox.Show(Lan.GetEn("SQL实例名不能为空"), "ERROR", MessageBoxButtons.OK, MessageBoxIcon.Error);
+                return;
             }
             if (string.IsNullOrEmpty(txt_Data_Name.Text))
             {
-                throw new Exception(Lan.GetEn("数据库名不能为空"));
+                MessageBox.Show(Lan.GetEn("数据库名不能为空"), "ERROR", MessageBoxButtons.OK, MessageBoxIcon.Error);
+                return;
             }
             // Index 0 builds an integrated-security connection string. Any other index sends the
             // typed user name and password.
@@ -126,7 +127,7 @@ namespace EasyMonitor
             // That change in code writes no log entry, because only Click handlers log.
             if (chk_AutoRun.Checked)
                 chk_AutoScan.Checked = true;
-            Program.Param.AutoRun = chk_AutoScan.Checked;
+            Program.Param.AutoRun = chk_AutoRun.Checked;
         }
 
         #region 邮件
@@ -200,6 +201,7 @@ namespace EasyMonitor
             else
             {
                 //检测端口是否可用
+                bool opened = false;
                 try
                 {
                     // Convert.ToInt32 throws on empty or non-numeric baud text. The general catch
@@ -207,6 +209,7 @@ namespace EasyMonitor
                     GsmPort.BaudRate = Convert.ToInt32(cmb_SMS_BAUD.Text);
                     GsmPort.ComPort = cmb_SMS_PORT.Text;
                     GsmPort.Open();
+                    opened = true;
                     string myphone = GsmPort.GetMachineNo();
                     if (!chk_TestSms.Checked)
                     {
@@ -229,11 +232,15 @@ namespace EasyMonitor
                             MessageBox.Show(Lan.GetEn("短信已成功发出，请查收！"), Lan.GetEn("测试"), MessageBoxButtons.OK, MessageBoxIcon.Information);
                         }
                     }
-                    GsmPort.Close();
                 }
                 catch (Exception Error)
                 {
                     MessageBox.Show(Error.Message, Lan.GetEn("失败"), MessageBoxButtons.OK, MessageBoxIcon.Error);
+                }
+                finally
+                {
+                    if (opened)
+                        GsmPort.Close();
                 }
             }
         }
@@ -515,7 +522,7 @@ namespace EasyMonitor
         //保存用户
         private void btn_Save_Click(object sender, EventArgs e)
         {
-            if (treeView1.SelectedNode != null)
+            if (treeView2.SelectedNode != null)
             {
                 DataCentre.BLLUserLogin bll = new DataCentre.BLLUserLogin(Program.Param.DataBaseType, Program.Param.ConnectionString);
                 Module.UserInfo User = new Module.UserInfo();
@@ -627,8 +634,9 @@ namespace EasyMonitor
             {
                 if (dlg.ShowDialog(Lan.GetEn("添加新的电话号码"), Lan.GetEn("号码："), "^\\d{11}|\\d{13}") == DialogResult.OK)
                 {
-                    // SortedList.Add throws ArgumentException for a number already in Outage. By
-                    // then the row has already been added to lstTel.
+                    // A number already in Outage is not added again, so lstTel stays in step with
+                    // Outage.
+                    if (Program.Param.Outage.ContainsKey(dlg.AddressBook.Number)) return;
                     InsertItem(lstTel, dlg.AddressBook, 2);
                     Program.Param.Outage.Add(dlg.AddressBook.Number, dlg.AddressBook);
                     InsertSysLog(Lan.GetEn("添加断电报警电话  ") + dlg.AddressBook.Number);
@@ -692,7 +700,7 @@ namespace EasyMonitor
                     { Program.Param.AlarmEmail.Remove(lst.Items[i].Text); }
                     else
                     {
-                        Program.Param.AlarmTel.Remove(lst.Items[i].Text);
+                        Program.Param.Outage.Remove(lst.Items[i].Text);
                         InsertSysLog(Lan.GetEn("删除断电报警电话") + lst.Items[i].Text);
                     }
                     lst.Items[i].Remove();
