@@ -279,7 +279,7 @@ namespace EasyMonitor
                 {
                     if (((NodeTag)treeView3.SelectedNode.Tag).Module == 2)
                     {
-                        SetDevNodePoing(((NodeTag)treeView3.SelectedNode.Tag).ID, string.Empty, treeView1.SelectedNode.FullPath);
+                        SetDevNodePoing(((NodeTag)treeView3.SelectedNode.Tag).ID, string.Empty, NormalNode.FullPath);
                         // The device goes back to the unassigned node both in ClassName and in the
                         // tree.
                         NormalNode.Nodes.Add((TreeNode)treeView3.SelectedNode.Clone());
