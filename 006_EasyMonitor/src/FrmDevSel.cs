@@ -386,11 +386,11 @@ namespace EasyMonitor
                                 lineCount1++;
                                 // Progress is posted after every saved alarm, and also after a
                                 // failed one.
-                                this.BeginInvoke(new ShowProcessInfo(OnShowProcessInfo), Convert.ToInt32(file[1]), (int)lineCount1, Lan.GetEn("正在处理"));
+                                this.BeginInvoke(new ShowProcessInfo(OnShowProcessInfo), Convert.ToInt32(file[1]), 0, (int)lineCount1, Lan.GetEn("正在处理"));
                             }
                             catch
                             {
-                                this.BeginInvoke(new ShowProcessInfo(OnShowProcessInfo), Convert.ToInt32(file[1]), (int)lineCount1, Lan.GetEn("正在处理"));
+                                this.BeginInvoke(new ShowProcessInfo(OnShowProcessInfo), Convert.ToInt32(file[1]), 0, (int)lineCount1, Lan.GetEn("正在处理"));
                                 continue;
                             }
                         }
@@ -406,7 +406,7 @@ namespace EasyMonitor
                     }
                 }
             }
-            this.BeginInvoke(new ShowProcessInfo(OnShowProcessInfo), Convert.ToInt32(file[1]), (int)lineCount1, Lan.GetEn("处理完成"));
+            this.BeginInvoke(new ShowProcessInfo(OnShowProcessInfo), Convert.ToInt32(file[1]), 0, (int)lineCount1, Lan.GetEn("处理完成"));
         }
         /// <summary>
         /// 数据处理
@@ -477,6 +477,7 @@ namespace EasyMonitor
                             bchanle = 1;
                         if (alarmType == 0)
                         {
+                            dinfo = new ModuleInfo();
                             for (int i = 0; i < Program.Param.Controls.Count; i++)
                             {
                                 if (Program.Param.Controls.Values[i].TransportNumber == bchanle.ToString()
@@ -622,6 +623,7 @@ namespace EasyMonitor
                             {
                                 // Same match rule as for history lines: transport number as text,
                                 // 无线节点 type, and address.
+                                dinfo = new ModuleInfo();
                                 for (int i = 0; i < Program.Param.Controls.Count; i++)
                                 {
                                     if (Program.Param.Controls.Values[i].TransportNumber == bchanle.ToString()

@@ -152,6 +152,8 @@ namespace EasyMonitor.Tests
                 string file = new DirectoryInfo(Path.Combine(Application.StartupPath, "Temp")).GetFiles("127.0.0.1*.LG")
                     .OrderByDescending(f => f.LastWriteTime).First().FullName;
                 Assert.Equal(lines, File.ReadAllText(file));
+                // a reading of an address with no node, after the node's own line
+                File.WriteAllText(file, lines.Insert(lines.IndexOf("250"), "0 2024-05-01 10:01:00 21.0 50.0 1 9\r\n"));
 
                 Program.Param.DataBaseType = 2;
                 Program.Param.ConnectionString = "Data Source=" + Path.Combine(Path.GetTempPath(), Guid.NewGuid() + ".sdf");
@@ -174,6 +176,7 @@ namespace EasyMonitor.Tests
                     Assert.True(saved.WaitOne(0));
                 }
                 Assert.Contains(FrmMain.SaveDataBuff.ToArray(), h => h.TempValue == 23.5f && h.DateTime == new DateTime(2024, 5, 1, 10, 0, 0) && h.DevKey == node.Key);
+                Assert.Contains(FrmMain.SaveDataBuff.ToArray(), h => h.TempValue == 21.0f && h.DevKey != node.Key && h.DevName != node.DevName);
                 Assert.True(new DataCentre.BLLAlarmData(2, Program.Param.ConnectionString).DataExist(new DateTime(2024, 5, 1, 10, 5, 0), "", "", "1"));
             }
         }
