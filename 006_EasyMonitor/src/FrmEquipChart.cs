@@ -414,7 +414,7 @@ namespace EasyMonitor
             }
             catch (Exception ex)
             {
-
+                MessageBox.Show(ex.Message, Lan.GetEn("错误提示"), MessageBoxButtons.OK, MessageBoxIcon.Hand);
             }
 
         }
@@ -511,7 +511,7 @@ namespace EasyMonitor
             }
             catch (Exception ex)
             {
-
+                MessageBox.Show(ex.Message, Lan.GetEn("错误提示"), MessageBoxButtons.OK, MessageBoxIcon.Hand);
             }
 
         }
@@ -608,7 +608,7 @@ namespace EasyMonitor
             }
             catch (Exception ex)
             {
-
+                MessageBox.Show(ex.Message, Lan.GetEn("错误提示"), MessageBoxButtons.OK, MessageBoxIcon.Hand);
             }
 
         }
