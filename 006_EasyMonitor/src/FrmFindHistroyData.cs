@@ -261,7 +261,11 @@ namespace EasyMonitor
                 lvi.Text = Program.Param.Controls.Values[i].DevName;
                 lvi.Tag = Program.Param.Controls.Values[i].Key;
 
-                if (Program.Param.Controls.Values[i].DevType == DeviceType.ASE1 || Program.Param.Controls.Values[i].DevType == DeviceType.ASCSV6COM)
+                if (Program.Param.Controls.Values[i].DevType == DeviceType.ASE1 ||
+                    Program.Param.Controls.Values[i].DevType == DeviceType.ASCSV6COM ||
+                    (Program.Param.Controls.Values[i].DevType == DeviceType.AutoDoorCom && Program.Param.Controls.Values[i].DevCommMode == 1) ||
+                    (Program.Param.Controls.Values[i].DevType == DeviceType.AutoDoorS485 && Program.Param.Controls.Values[i].DevCommMode == 1) ||
+                    (Program.Param.Controls.Values[i].DevType == DeviceType.AS485 && Program.Param.Controls.Values[i].DevCommMode == 1))
                 {
                     lvi.SubItems.Add(Program.Param.Controls.Values[i].IPAddress);
                 }
@@ -303,7 +307,11 @@ namespace EasyMonitor
                 lvi.Text = Program.Param.Controls.Values[i].DevName;
                 lvi.Tag = Program.Param.Controls.Values[i].Key;
 
-                if (Program.Param.Controls.Values[i].DevType == DeviceType.ASE1 || Program.Param.Controls.Values[i].DevType == DeviceType.ASCSV6COM)
+                if (Program.Param.Controls.Values[i].DevType == DeviceType.ASE1 ||
+                    Program.Param.Controls.Values[i].DevType == DeviceType.ASCSV6COM ||
+                    (Program.Param.Controls.Values[i].DevType == DeviceType.AutoDoorCom && Program.Param.Controls.Values[i].DevCommMode == 1) ||
+                    (Program.Param.Controls.Values[i].DevType == DeviceType.AutoDoorS485 && Program.Param.Controls.Values[i].DevCommMode == 1) ||
+                    (Program.Param.Controls.Values[i].DevType == DeviceType.AS485 && Program.Param.Controls.Values[i].DevCommMode == 1))
                 {
                     lvi.SubItems.Add(Program.Param.Controls.Values[i].IPAddress);
                 }
