@@ -120,6 +120,12 @@ namespace EasyMonitor
 
                 BLLHistoryData bllSysconfig = new BLLHistoryData(Program.Param.DataBaseType, Program.Param.ConnectionString);
                 FindDataItem = bllSysconfig.GetModelList(sqlStr);
+                DataSet ds = bllSysconfig.GetList(sqlStr);
+                if (ds != null && ds.Tables.Count > 0)
+                {
+                    dtFindDataItem = ds.Tables[0];
+                    LoadHistoryData(ref dgvHistory, dtFindDataItem, DateTime.Now, DateTime.Now, false);//加载历史数据
+                }
 
                 //加载、初始化数据
                 if (CurHistoryDataItem != null)
@@ -773,7 +779,7 @@ namespace EasyMonitor
                     //过滤和处理数据                   
                     for (int i = 0; i < dt.Rows.Count; i++)
                     {
-                        DateTime t = Convert.ToDateTime(dtFindDataItem.Rows[i]["DateTime"]);
+                        DateTime t = Convert.ToDateTime(dt.Rows[i]["DateTime"]);
                         if (t >= startTime && t <= EndTime)
                         {
                             dgvControl.Rows.Add();
@@ -928,7 +934,7 @@ namespace EasyMonitor
                         break;
                     case 1:
                         dtPageDataItem = GetYearData(Convert.ToInt16(e.Node.Tag));
-                        LoadHistoryData(ref dgvHistory, dtPageDataItem, DateTime.Now, DateTime.Now, true);
+                        LoadHistoryData(ref dgvHistory, dtPageDataItem, DateTime.Now, DateTime.Now, false);
                         break;
                     case 2:
                         stratTime = Convert.ToDateTime(e.Node.Parent.Tag.ToString() + "-" + e.Node.Tag.ToString() + "-01 00:00:00");
@@ -940,7 +946,7 @@ namespace EasyMonitor
                         // A week node sits under a month node, which sits under a year node.
                         // GetWeekData therefore reads the year from Parent.Parent.
                         dtPageDataItem = GetWeekData(Convert.ToInt16(e.Node.Tag), e.Node);
-                        LoadHistoryData(ref dgvHistory, dtPageDataItem, DateTime.Now, DateTime.Now, true);
+                        LoadHistoryData(ref dgvHistory, dtPageDataItem, DateTime.Now, DateTime.Now, false);
                         break;
                 }
                 switch (cbbChartType.SelectedIndex)
@@ -968,13 +974,13 @@ namespace EasyMonitor
         /// <returns></returns>
         private DataTable GetYearData(int year)
         {
-            DataTable dt = new DataTable();
+            DataTable dt = dtFindDataItem.Clone();
             IList<HistoryDataInfo> dataInfoItem = new List<HistoryDataInfo>();
             for (int i = 0; i < dtFindDataItem.Rows.Count; i++)
             {
                 if (Convert.ToDateTime(dtFindDataItem.Rows[i]["DateTime"]).Year == year)
                 {
-                    dt.Rows.Add(dtFindDataItem.Rows[i]);
+                    dt.ImportRow(dtFindDataItem.Rows[i]);
                 }
             }
 
@@ -988,7 +994,7 @@ namespace EasyMonitor
         /// <returns></returns>
         private DataTable GetWeekData(int week, TreeNode Node)
         {
-            DataTable dt = new DataTable();
+            DataTable dt = dtFindDataItem.Clone();
             IList<HistoryDataInfo> dataInfoItem = new List<HistoryDataInfo>();
             for (int i = 0; i < dtFindDataItem.Rows.Count; i++)
             {
@@ -997,7 +1003,7 @@ namespace EasyMonitor
                 // match as well.
                 if (weekofyear(t) == week && t.Year == Convert.ToInt16(Node.Parent.Parent.Tag))
                 {
-                    dt.Rows.Add(dtFindDataItem.Rows[i]);
+                    dt.ImportRow(dtFindDataItem.Rows[i]);
                 }
             }
 
@@ -1022,7 +1028,7 @@ namespace EasyMonitor
         /// <returns></returns>
         private DataTable GetDataInfo(DateTime t, DateTime t2)
         {
-            DataTable dt = new DataTable();
+            DataTable dt = dtFindDataItem.Clone();
             IList<HistoryDataInfo> dataInfoItem = new List<HistoryDataInfo>();
             for (int i = 0; i < dtFindDataItem.Rows.Count; i++)
             {
@@ -1030,7 +1036,7 @@ namespace EasyMonitor
                 // Both bounds are inclusive.
                 if (t1 >= t && t1 <= t2)
                 {
-                    dt.Rows.Add(dtFindDataItem.Rows[i]);
+                    dt.ImportRow(dtFindDataItem.Rows[i]);
                 }
             }
 

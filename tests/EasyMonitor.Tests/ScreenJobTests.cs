@@ -77,6 +77,21 @@ namespace EasyMonitor.Tests
                 Assert.Equal(0, grid.Rows.Count);
                 Assert.Equal("共找到0条记录", F<ToolStripStatusLabel>(frm, "lab_findInfo").Text);
             }
+
+            // Opened for one device (the device tree's history item): its readings of the last week are listed.
+            BLLHistoryData history = new BLLHistoryData(2, Program.Param.ConnectionString);
+            for (int h = 1; h <= 3; h++)
+                history.Add(new HistoryDataInfo { DevName = "冷库1", DevLocation = "", DevKey = "DEV-1", TempValue = 5, HumiValue = 50, TempAlarmRange = "2~8", HumiAlarmRange = "20~80",
+                    DateTime = DateTime.Now.AddHours(-h), DevType = "RS485", Address = "1", TempUnit = "C", ParentID = "", ItemKey = "DEV-1-now" + h });
+            int rows = -1;
+            using (FrmHistroyData frm = new FrmHistroyData())
+            {
+                Timer t = new Timer { Interval = 200 };
+                t.Tick += (s, e) => { t.Stop(); rows = F<DataGridView>(frm, "dgvHistory").Rows.Count; frm.Close(); };
+                t.Start();
+                frm.ShowHistroyData("DEV-1");
+            }
+            Assert.Equal(3, rows);
         }
 
         [Fact]
