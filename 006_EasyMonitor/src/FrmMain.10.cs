@@ -287,7 +287,7 @@ namespace EasyMonitor
                 // cut plus 3 more to make room for the ellipsis. That keeps 9 characters and then
                 // "...".
                 int charwidth = s.Width / Contex.Length;
-                string result = Contex.Substring(0, Contex.Length - ((s.Width - len) / charwidth) - 3);
+                string result = Contex.Substring(0, Math.Max(0, Contex.Length - ((s.Width - len) / charwidth) - 3));
                 return result + "...";
             }
         }
@@ -601,7 +601,7 @@ namespace EasyMonitor
                             UP_DOWN = "↑";
                         }
                         // Freezer recorders label their second channel ℃ instead of %rh.
-                        if (m_DevList[i].ModuleInfo.DevType == Module.DeviceModel.DeviceType.冷冻冷藏型温度记录仪) lx = "℃";
+                        if (m_DevList[i].ModuleInfo.DevType == Module.DeviceModel.DeviceType.冷冻冷藏型温度记录仪) lx = "℃"; else lx = "%rh";
                         if (m_Firsh_Flag && (m_DevList[i].HumiButAlarm || m_DevList[i].HumiTopAlarm))
                         {
                             e.Graphics.DrawString(GetDrawStringFormat(UP_DOWN + m_DevList[i].HumiValue.ToString("0.0") + lx, Program.Param.FieldSetting.HumiValue.Width), fon, sHumiBrush, now_left, nowtop + 10);
