@@ -409,7 +409,7 @@ namespace EasyMonitor
                             if (unext > list.Count) unext = list.Count;
 
                             //加载记录跳转项
-                            cp += "<div class=digg align=right><a href=/Web/History.htm?id=" + Html.Param[0].Value + "&t1=" + Html.Param[1].Value + "&t2=" + Html.Param[2].Value + "&Page=1 ><<</a>";
+                            cp += "<div class=digg align=right><a href=/Web/History.htm?id=" + EncodeUrlValue(Html.Param[0].Value) + "&t1=" + EncodeUrlValue(Html.Param[1].Value) + "&t2=" + EncodeUrlValue(Html.Param[2].Value) + "&Page=1 ><<</a>";
 
                             //根据页数加载不同的跳转数值
                             if (Cur_page < 9 || All_page <= 10)//如果不到9页的话直接显示前10项
@@ -422,7 +422,7 @@ namespace EasyMonitor
                                     }
                                     else
                                     {
-                                        cp += "<a href=/Web/History.htm?id=" + Html.Param[0].Value + "&t1=" + Html.Param[1].Value + "&t2=" + Html.Param[2].Value + "&Page=" + i.ToString() + ">" + i.ToString() + "</a>";
+                                        cp += "<a href=/Web/History.htm?id=" + EncodeUrlValue(Html.Param[0].Value) + "&t1=" + EncodeUrlValue(Html.Param[1].Value) + "&t2=" + EncodeUrlValue(Html.Param[2].Value) + "&Page=" + i.ToString() + ">" + i.ToString() + "</a>";
                                     }
 
                                 }
@@ -440,7 +440,7 @@ namespace EasyMonitor
                                     }
                                     else
                                     {
-                                        cp += "<a href=/Web/History.htm?id=" + Html.Param[0].Value + "&t1=" + Html.Param[1].Value + "&t2=" + Html.Param[2].Value + "&Page=" + i.ToString() + ">" + i.ToString() + "</a>";
+                                        cp += "<a href=/Web/History.htm?id=" + EncodeUrlValue(Html.Param[0].Value) + "&t1=" + EncodeUrlValue(Html.Param[1].Value) + "&t2=" + EncodeUrlValue(Html.Param[2].Value) + "&Page=" + i.ToString() + ">" + i.ToString() + "</a>";
                                     }
 
                                 }
@@ -454,10 +454,10 @@ namespace EasyMonitor
 
                             if (All_page > ucur)
                             {
-                                cp += "<a href=/Web/History.htm?id=" + Html.Param[0].Value + "&t1=" + Html.Param[1].Value + "&t2=" + Html.Param[2].Value + "&Page=" + All_page.ToString() + " >...</a>";
+                                cp += "<a href=/Web/History.htm?id=" + EncodeUrlValue(Html.Param[0].Value) + "&t1=" + EncodeUrlValue(Html.Param[1].Value) + "&t2=" + EncodeUrlValue(Html.Param[2].Value) + "&Page=" + All_page.ToString() + " >...</a>";
                             }
 
-                            cp += "<a href=/Web/History.htm?id=" + Html.Param[0].Value + "&t1=" + Html.Param[1].Value + "&t2=" + Html.Param[2].Value + "&Page=" + All_page.ToString() + " >>></a></div>";
+                            cp += "<a href=/Web/History.htm?id=" + EncodeUrlValue(Html.Param[0].Value) + "&t1=" + EncodeUrlValue(Html.Param[1].Value) + "&t2=" + EncodeUrlValue(Html.Param[2].Value) + "&Page=" + All_page.ToString() + " >>></a></div>";
 
 
 
@@ -490,9 +490,9 @@ namespace EasyMonitor
                     solidData = solidData.Replace("[PAGECOUNT]", cp);
                     solidData = solidData.Replace("[DATALIST]", HisteoyData);
                     solidData = solidData.Replace("[DATACOUNT]", Lauguage.Lan.GetEn("<p>查找到") + list.Count.ToString() + Lauguage.Lan.GetEn("条记录</p>"));
-                    solidData = solidData.Replace("[DEVID]", Html.Param[0].Value);
-                    solidData = solidData.Replace("[DATE1]", Html.Param[1].Value);
-                    solidData = solidData.Replace("[DATE2]", Html.Param[2].Value);
+                    solidData = solidData.Replace("[DEVID]", WebUtility.HtmlEncode(Html.Param[0].Value));
+                    solidData = solidData.Replace("[DATE1]", WebUtility.HtmlEncode(Html.Param[1].Value));
+                    solidData = solidData.Replace("[DATE2]", WebUtility.HtmlEncode(Html.Param[2].Value));
                     solidData = solidData.Replace("[SYSTITLE]", Program.Param.PrjectName);
                     solidData = solidData.Replace("[SYSINFO]", string.Format(Lauguage.Lan.GetEn("系统版本： {0} 系统刷新时间：{1} 秒   {2}"), Assembly.GetExecutingAssembly().GetName().Version.ToString(), RefreshTime.ToString(), AssemblyCopyright));
 
@@ -610,6 +610,18 @@ namespace EasyMonitor
             if (DateTime.TryParse(value, out date))
                 return date.ToString("yyyy-MM-dd HH:mm:ss", CultureInfo.InvariantCulture);
             return string.Empty;
+        }
+
+        /// <summary>
+        /// 对链接中的参数值进行编码
+        /// </summary>
+        /// <param name="value"></param>
+        /// <returns></returns>
+        private static string EncodeUrlValue(string value)
+        {
+            if (value == null)
+                return string.Empty;
+            return Uri.EscapeDataString(value);
         }
 
         /// <summary>
