@@ -289,6 +289,7 @@ namespace EasyMonitor
 
             for (int i = 0; i < obj6401.RecordList.Count; i++)
             {
+                modeInfo = new ModuleInfo();
                 for (int j = 0; j < Program.Param.Controls.Count; j++)
                 {
                     if (Program.Param.Controls.Values[j].ParentID == obj6401.IP && Program.Param.Controls.Values[j].DevType == DeviceModel.DeviceType.WSJ && Program.Param.Controls.Values[j].Address == obj6401.RecordList[i].Address)
