@@ -183,6 +183,7 @@ namespace EasyMonitor
             // session at a time.
             if (m_SendSms_Flag)    return;
             GSMMODEM.GsmModem            Gsm             = new GSMMODEM.GsmModem();
+            bool                         Opened          = false;
             m_SendSms_Flag = true;
             try
             {
@@ -191,6 +192,7 @@ namespace EasyMonitor
                     Gsm.BaudRate = Program.Param.SmsCommSetting.Baudrate;
                     Gsm.ComPort  = Program.Param.SmsCommSetting.PortName;
                     Gsm.Open();
+                    Opened = true;
                     // The loop drains items enqueued while it runs, so producers only start a
                     // sender when none is active.
                     while (m_SmsQueue.Count > 0)
@@ -232,6 +234,10 @@ namespace EasyMonitor
                 // The flag is cleared even when the modem fails to open, so a later alarm can
                 // start a fresh sender.
                 m_SendSms_Flag = false;
+                if (Opened && m_SmsQueue.Count > 0)
+                {
+                    ThreadPool.QueueUserWorkItem(SendSms_Thread);
+                }
             }
         }
         #endregion
@@ -352,6 +358,7 @@ namespace EasyMonitor
                 {
                     try
                     {
+                        Init = false;
                         foreach (Control dev in panel_Main.Controls)
                         {
                             Type m = dev.GetType();
@@ -487,6 +494,12 @@ namespace EasyMonitor
                         // An error ends only the current pass. The loop continues while RunStatus
                         // is true.
                         InsterSysEvents(LAN_EV_SYSINFO, Lan.GetEn("系统状态线程退出") + ex.Message);
+                        HumiValue = 0f;
+                        TempValue = 0f;
+                        m_AlarmCount = 0;
+                        m_DrvCount = 0;
+                        m_OnlineCount = 0;
+                        Thread.Sleep(3000);
                     }
                 }
                 m_Sys_Scan = false;
