@@ -333,13 +333,16 @@ namespace EasyMonitor
                     email.Priority = MailPriority.High;
 
                     //邮件加入队列
-                    m_EmailQueue.Enqueue(email);
-
-                    // The flag is set by the worker itself once it runs. While it is true, the
-                    // running worker's loop picks up this message too.
-                    if (m_SendEmail_Flag == false)
+                    lock (m_EmailQueue)
                     {
-                        System.Threading.ThreadPool.QueueUserWorkItem(SendEmail_Thread, new Object[1]);
+                        m_EmailQueue.Enqueue(email);
+
+                        // The flag is set by the worker itself once it runs. While it is true, the
+                        // running worker's loop picks up this message too.
+                        if (m_SendEmail_Flag == false)
+                        {
+                            System.Threading.ThreadPool.QueueUserWorkItem(SendEmail_Thread, new Object[1]);
+                        }
                     }
                 }
             }
@@ -416,11 +419,14 @@ namespace EasyMonitor
                     email.Priority = MailPriority.High;
 
                     //邮件加入队列
-                    m_EmailQueue.Enqueue(email);
-
-                    if (m_SendEmail_Flag == false)
+                    lock (m_EmailQueue)
                     {
-                        System.Threading.ThreadPool.QueueUserWorkItem(SendEmail_Thread, new Object[1]);
+                        m_EmailQueue.Enqueue(email);
+
+                        if (m_SendEmail_Flag == false)
+                        {
+                            System.Threading.ThreadPool.QueueUserWorkItem(SendEmail_Thread, new Object[1]);
+                        }
                     }
                 }
             }
@@ -557,9 +563,19 @@ namespace EasyMonitor
                 InsterSysEvents(LAN_EV_SYSINFO, Lan.GetEn("正在发送报警邮件"));
                 // Messages queued during sending are included, because the loop runs until the
                 // queue is empty. If one Send throws, the rest stay queued for the next worker.
-                while (m_EmailQueue.Count > 0)
+                while (true)
                 {
-                    client.Send(m_EmailQueue.Dequeue());
+                    MailMessage msg;
+                    lock (m_EmailQueue)
+                    {
+                        if (m_EmailQueue.Count == 0)
+                        {
+                            m_SendEmail_Flag = false;
+                            break;
+                        }
+                        msg = m_EmailQueue.Dequeue();
+                    }
+                    client.Send(msg);
                 }
                 // The flag is cleared on both paths. Otherwise no further worker would ever be
                 // started.
