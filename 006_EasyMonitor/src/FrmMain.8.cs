@@ -611,6 +611,7 @@ namespace EasyMonitor
         private void menu_BackUpConfig_Click(object sender, EventArgs e)
         {
             DialogResult result = DialogResult.No;
+            string sourcePath = Program.DefaultPath;
             string bakupDir = Application.StartupPath + "\\ConfigBak";
             if (!Directory.Exists(bakupDir))
             {
@@ -633,6 +634,7 @@ namespace EasyMonitor
                             if (dlg.ShowDialog() == DialogResult.OK)
                             {
                                 SaveFile(dlg.FileName);
+                                sourcePath = dlg.FileName;
                             }
                         }
                     }
@@ -649,7 +651,11 @@ namespace EasyMonitor
             bakupDir += "\\" + DateTime.Now.Year + DateTime.Now.Month + DateTime.Now.Day + DateTime.Now.Hour + DateTime.Now.Minute + DateTime.Now.Second + ".cfg";
             // File.Copy does not overwrite, so it throws if a backup of the same name already
             // exists, for example after a second backup within the same second.
-            File.Copy(Program.DefaultPath, bakupDir);
+            if (string.IsNullOrEmpty(sourcePath))
+            {
+                return;
+            }
+            File.Copy(sourcePath, bakupDir);
             InsertSysLog(Lauguage.Lan.GetEn("备份配文件") + bakupDir);
             MessageBox.Show("Backup Success path:" + bakupDir, "info", MessageBoxButtons.OK, MessageBoxIcon.Information);
 
@@ -848,7 +854,7 @@ namespace EasyMonitor
                                     info.SaveMode = module.SaveMode;
                                     info.DevCommMode = module.DevCommMode;
                                     info.PassWord = module.PassWord;
-                                    info.ParentID = module.ParentID;
+                                    info.ParentID = key;
                                     info.ClassName = string.Empty;
                                     // Same cascade as for single devices: each channel sits 10
                                     // pixels below the last, wrapping to a new column when the
