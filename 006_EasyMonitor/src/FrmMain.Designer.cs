@@ -641,7 +641,12 @@ namespace EasyMonitor
     AlarmInfo.DevAddress = Obj.ModuleInfo.Address.ToString();
     }
     if (Obj.ModuleInfo.SaveAlarm) {
+    try {
     BAlarm.Add(AlarmInfo);
+    }
+    catch (System.Exception er) {
+    InsterSysEvents(LAN_EV_SYSINFO, Lauguage.Lan.GetEn("数据服务错误") + er.Message);
+    }
     }
     m_PlayLoop = true;
     InsertAlarmEvnets(AlarmInfo.DevName, AlarmInfo.AlarmType, AlarmInfo.DataValue, AlarmInfo.DateTime);
