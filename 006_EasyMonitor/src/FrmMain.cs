@@ -666,7 +666,7 @@ namespace EasyMonitor
                     {
                         // In .NET Framework, Abort on a suspended thread throws
                         // ThreadStateException in the caller, so the thread is resumed first.
-                        if (Read485_Thread.ThreadState == System.Threading.ThreadState.Suspended)
+                        if ((Read485_Thread.ThreadState & System.Threading.ThreadState.Suspended) != 0)
                         {
                             Read485_Thread.Resume();
                         }
