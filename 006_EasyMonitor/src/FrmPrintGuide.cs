@@ -462,8 +462,10 @@ namespace EasyMonitor
                     }
                     Bitmap B = new Bitmap(MapData.Width , MapData.Height);
                     Graphics gr = Graphics.FromImage(B);
-                    // The map is drawn inside the bitmap at the margin offset. Device boxes below
-                    // add the same offset, so they stay aligned with the map.
+                    gr.TranslateTransform(-leftmargin, -topmargin);
+                    // The map is drawn at the margin offset, which the transform above cancels so
+                    // it starts at the bitmap origin. Device boxes below add the same offset, so
+                    // they stay aligned with the map.
                     gr.DrawImage(MapData, leftmargin, topmargin, MapData.Width, MapData.Height);
 
                     //重新绘制监控区域
@@ -498,9 +500,9 @@ namespace EasyMonitor
                                 #region 绘制设备监控值
                                 gr.DrawString(this.CurControls[i].TempValue.ToString() + TsUnit, ff, _TextColor, YPOS, Ypos + ((Ypos + this.CurControls[i].ModuleInfo.Height) - (Ypos + topmargin)) / 2);
                                 m = TextRenderer.MeasureText(this.CurControls[i].HumiValue.ToString(), ff);
-                                // The humidity line is placed half a text height below the
+                                // The humidity line is placed one text height below the
                                 // temperature line's vertical position.
-                                gr.DrawString(this.CurControls[i].HumiValue.ToString() + "%", ff, _TextColor, YPOS, Ypos + ((Ypos + this.CurControls[i].ModuleInfo.Height) - (Ypos + topmargin)) / 2 + m.Height / 2);
+                                gr.DrawString(this.CurControls[i].HumiValue.ToString() + "%", ff, _TextColor, YPOS, Ypos + ((Ypos + this.CurControls[i].ModuleInfo.Height) - (Ypos + topmargin)) / 2 + m.Height);
                                 #endregion
                             }
                             else
