@@ -184,19 +184,19 @@ namespace EasyMonitor
 
                     // Relies on a new taskInfo already holding at least two ChannelSetting
                     // entries. Values[1] throws if it holds fewer.
-                    ti.ChannelSetting.Values[0].HumiAdjust = (float)(int)num_RA_1.Value;
-                    ti.ChannelSetting.Values[0].HumiButAlarm = (float)(int)num_RL_1.Value;
-                    ti.ChannelSetting.Values[0].HumiTopAlarm = (float)(int)num_RH_1.Value;
-                    ti.ChannelSetting.Values[0].TempAdjust = (float)(int)num_TA_1.Value;
-                    ti.ChannelSetting.Values[0].TempButAlarm = (float)(int)num_TL_1.Value;
-                    ti.ChannelSetting.Values[0].TempTopAlarm = (float)(int)num_TH_1.Value;
+                    ti.ChannelSetting.Values[0].HumiAdjust = (float)num_RA_1.Value;
+                    ti.ChannelSetting.Values[0].HumiButAlarm = (float)num_RL_1.Value;
+                    ti.ChannelSetting.Values[0].HumiTopAlarm = (float)num_RH_1.Value;
+                    ti.ChannelSetting.Values[0].TempAdjust = (float)num_TA_1.Value;
+                    ti.ChannelSetting.Values[0].TempButAlarm = (float)num_TL_1.Value;
+                    ti.ChannelSetting.Values[0].TempTopAlarm = (float)num_TH_1.Value;
 
-                    ti.ChannelSetting.Values[1].HumiAdjust = (float)(int)num_RA_2.Value;
-                    ti.ChannelSetting.Values[1].HumiButAlarm = (float)(int)num_RL_2.Value;
-                    ti.ChannelSetting.Values[1].HumiTopAlarm = (float)(int)num_RH_2.Value;
-                    ti.ChannelSetting.Values[1].TempAdjust = (float)(int)num_TA_2.Value;
-                    ti.ChannelSetting.Values[1].TempButAlarm = (float)(int)num_TL_2.Value;
-                    ti.ChannelSetting.Values[1].TempTopAlarm = (float)(int)num_TH_2.Value;
+                    ti.ChannelSetting.Values[1].HumiAdjust = (float)num_RA_2.Value;
+                    ti.ChannelSetting.Values[1].HumiButAlarm = (float)num_RL_2.Value;
+                    ti.ChannelSetting.Values[1].HumiTopAlarm = (float)num_RH_2.Value;
+                    ti.ChannelSetting.Values[1].TempAdjust = (float)num_TA_2.Value;
+                    ti.ChannelSetting.Values[1].TempButAlarm = (float)num_TL_2.Value;
+                    ti.ChannelSetting.Values[1].TempTopAlarm = (float)num_TH_2.Value;
 
                     Program.Param.TaskList.Add(txt_taskNumber.Text, ti);
 
@@ -304,19 +304,19 @@ namespace EasyMonitor
                 ti.UploadTime_Alarm = (int)num_frq_Alarm.Value;
                 ti.UploadTime_Normal = (int)num_frq.Value;
 
-                ti.ChannelSetting.Values[0].HumiAdjust = (float)(int)num_RA_1.Value;
-                ti.ChannelSetting.Values[0].HumiButAlarm = (float)(int)num_RL_1.Value;
-                ti.ChannelSetting.Values[0].HumiTopAlarm = (float)(int)num_RH_1.Value;
-                ti.ChannelSetting.Values[0].TempAdjust = (float)(int)num_TA_1.Value;
-                ti.ChannelSetting.Values[0].TempButAlarm = (float)(int)num_TL_1.Value;
-                ti.ChannelSetting.Values[0].TempTopAlarm = (float)(int)num_TH_1.Value;
+                ti.ChannelSetting.Values[0].HumiAdjust = (float)num_RA_1.Value;
+                ti.ChannelSetting.Values[0].HumiButAlarm = (float)num_RL_1.Value;
+                ti.ChannelSetting.Values[0].HumiTopAlarm = (float)num_RH_1.Value;
+                ti.ChannelSetting.Values[0].TempAdjust = (float)num_TA_1.Value;
+                ti.ChannelSetting.Values[0].TempButAlarm = (float)num_TL_1.Value;
+                ti.ChannelSetting.Values[0].TempTopAlarm = (float)num_TH_1.Value;
 
-                ti.ChannelSetting.Values[1].HumiAdjust = (float)(int)num_RA_2.Value;
-                ti.ChannelSetting.Values[1].HumiButAlarm = (float)(int)num_RL_2.Value;
-                ti.ChannelSetting.Values[1].HumiTopAlarm = (float)(int)num_RH_2.Value;
-                ti.ChannelSetting.Values[1].TempAdjust = (float)(int)num_TA_2.Value;
-                ti.ChannelSetting.Values[1].TempButAlarm = (float)(int)num_TL_2.Value;
-                ti.ChannelSetting.Values[1].TempTopAlarm = (float)(int)num_TH_2.Value;
+                ti.ChannelSetting.Values[1].HumiAdjust = (float)num_RA_2.Value;
+                ti.ChannelSetting.Values[1].HumiButAlarm = (float)num_RL_2.Value;
+                ti.ChannelSetting.Values[1].HumiTopAlarm = (float)num_RH_2.Value;
+                ti.ChannelSetting.Values[1].TempAdjust = (float)num_TA_2.Value;
+                ti.ChannelSetting.Values[1].TempButAlarm = (float)num_TL_2.Value;
+                ti.ChannelSetting.Values[1].TempTopAlarm = (float)num_TH_2.Value;
 
                 // Removing before adding lets an unchanged code be re-added without SortedList
                 // throwing on the duplicate key. A renamed code replaces the old entry in the same
@@ -339,7 +339,7 @@ namespace EasyMonitor
                 btn_edit.Enabled = true;
                 btn_OK.Enabled = true;
                 this.btn_edit.Text = Lan.GetEn("修改");
-                this.btn_OK.Text = Lan.GetEn("添加");
+                this.btn_OK.Text = Lan.GetEn("新建");
                 btn_Cancel.Text = Lan.GetEn("返回");
             }
             else
