@@ -97,6 +97,7 @@ namespace EasyMonitor
                 // and the message box shows the error.
                 _ds.Tables.Add(dtHumiture);
                 reptView_History.LocalReport.DataSources.Add(new ReportDataSource("dsHistoryData", _ds.Tables[0]));    
+                reptView_History.LocalReport.SetParameters(new ReportParameter[] { tempTop, tempBut, humiTop, humiBut });
                 reptView_History.RefreshReport();
 
             }

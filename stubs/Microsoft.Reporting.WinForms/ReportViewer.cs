@@ -2,6 +2,7 @@
 // renderer is rebuilt: the viewer shows the rows of its first data source in a grid when
 // RefreshReport is called, so the report screens open and show their data. Only the members the
 // program calls are here.
+using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using System.Windows.Forms;
 
@@ -43,6 +44,11 @@ namespace Microsoft.Reporting.WinForms
         public Collection<ReportDataSource> DataSources
         {
             get { return dataSources; }
+        }
+
+        /// <summary>The grid lays out no report, so the parameters are taken and not shown.</summary>
+        public void SetParameters(IEnumerable<ReportParameter> parameters)
+        {
         }
 
         /// <summary>The grid renders to no file format, so there are none.</summary>
