@@ -266,7 +266,7 @@ namespace DataCentre
         {
             StringBuilder strSql = new StringBuilder();
             strSql.Append("select DataID,DevName,DevLocation,DevKey,TempValue,HumiValue,DewValue,TempAlarmRange,HumiAlarmRange,[DateTime],SaveTime,DevType,DevAddress,TempUnit,latitude,Longitude,speed,ParentID from tab_HistoryData ");
-            strSql.Append(" where ");
+            strSql.Append(" where 1=1 ");
             SqlParameter[] parameters = {
 
             };
