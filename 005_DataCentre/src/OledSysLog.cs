@@ -87,7 +87,9 @@ namespace DataCentre
           foreach (DataRow sdr in ds.Tables[0].Rows)
           {
               ModuleInfo dev = new ModuleInfo();
-              dev.Address = Convert.ToUInt16(sdr["DevAddr"].ToString());
+              ushort devAddr;
+              if (UInt16.TryParse(sdr["DevAddr"].ToString(), out devAddr))
+                  dev.Address = devAddr;
               dev.DevName = sdr["DevName"].ToString();
               dev.TempValue = Convert.ToSingle(sdr["TempValue"].ToString());
               dev.HumiValue = Convert.ToSingle(sdr["HumiValue"].ToString());
