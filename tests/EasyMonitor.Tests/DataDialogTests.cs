@@ -16,7 +16,7 @@ using Xunit;
 namespace EasyMonitor.Tests
 {
     /// <summary>
-    /// Issue 7 data dialogs; the database ones on a new SQL CE (DataBaseType 2) file each.
+    /// The data dialogs; the database ones on a new SQL CE (DataBaseType 2) file each.
     /// </summary>
     [Collection("Program.Param")]
     public class DataDialogTests : IDisposable

@@ -12,7 +12,7 @@ using Xunit;
 namespace EasyMonitor.Tests
 {
     /// <summary>
-    /// Issue 12 jobs, each through the program's classes against logger frames (HOSTS.md §2).
+    /// The device jobs, each through the program's classes against logger frames.
     /// </summary>
     [Collection("Program.Param")]
     public class DeviceJobTests

@@ -14,7 +14,7 @@ namespace EasyMonitor.Tests
 {
     public class MasterHostTests
     {
-        /// <summary>In-process MH6401 host on 127.0.0.1 answering the 0x55 frames (HOSTS.md 2.4).</summary>
+        /// <summary>In-process MH6401 host on 127.0.0.1 answering the 0x55 frames.</summary>
         sealed class FakeHost : IDisposable
         {
             readonly TcpListener listener = new TcpListener(IPAddress.Loopback, 0);

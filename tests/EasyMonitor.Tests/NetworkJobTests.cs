@@ -17,7 +17,7 @@ using Xunit;
 namespace EasyMonitor.Tests
 {
     /// <summary>
-    /// Issue 13 jobs through FrmMain's own members (reached by reflection), each against a server
+    /// The network jobs through FrmMain's own members (reached by reflection), each against a server
     /// on 127.0.0.1 started by the test.
     /// </summary>
     [Collection("Program.Param")]

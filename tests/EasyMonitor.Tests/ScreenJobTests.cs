@@ -12,7 +12,7 @@ using Xunit;
 namespace EasyMonitor.Tests
 {
     /// <summary>
-    /// Issue 14: the data screens of the first commit on a SQL CE file holding readings and alarms of
+    /// The data screens on a SQL CE file holding readings and alarms of
     /// two devices over two days (hourly; A above 8 ℃ raises an alarm).
     /// </summary>
     [Collection("Program.Param")]

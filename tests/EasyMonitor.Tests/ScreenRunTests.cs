@@ -12,7 +12,7 @@ using Xunit;
 
 namespace EasyMonitor.Tests
 {
-    /// <summary>Issue 14/11 runs: the GPS position of a vehicle logger, the device-table print and
+    /// <summary>Runs of the GPS position of a vehicle logger, the device-table print and
     /// the travel-track export, through the program's own forms.</summary>
     [Collection("Program.Param")]
     public class ScreenRunTests

@@ -7,7 +7,7 @@ using Xunit;
 
 namespace EasyMonitor.Tests
 {
-    /// <summary>Issue 6 dialogs through their OK logic and the BLL classes they call. DB-backed tests
+    /// <summary>The session dialogs through their OK logic and the BLL classes they call. DB-backed tests
     /// use the SQL CE backend (DataBaseType 2) on a new .sdf file each.</summary>
     public class SessionDialogTests : IDisposable
     {

@@ -10,7 +10,7 @@ using Xunit;
 
 namespace EasyMonitor.Tests
 {
-    /// <summary>Issue 14 (rest): system settings, password change, alarm settings and the travel
+    /// <summary>System settings, password change, alarm settings and the travel
     /// track, through the program's own forms on a SQL CE file.</summary>
     [Collection("Program.Param")]
     public class SettingsJobTests : IDisposable
