@@ -424,7 +424,7 @@ namespace EasyMonitor
                         // Layout for version byte 0x00. Record i takes 7 bytes from index 5 + 7i:
                         // address, one byte not read here, big-endian signed temperature ×10,
                         // big-endian signed humidity ×10, then a status byte whose 0x80 bit means
-                        // online (the layout FrmMain.3.cs OnDataDeal reads). Example:
+                        // online (the layout FrmMain.MasterHostAndTms.cs OnDataDeal reads). Example:
                         // 03 xx 00 FA 02 58 80 gives address 3, 25.0, 60.0, online.
                         for (int i = 0; i < devlen; i++)
                         {

@@ -2,7 +2,7 @@
 """Device stand-in for EasyMonitor: plays any number of temperature/humidity data loggers and
 the serial alarm control board, answering the frames the program's own code builds and decodes
 (Tools.MyControl, Tools.Register, Tools.ControlBroad, Tools.Communication, FrmScanDrv,
-FrmAutoDownload, FrmSynDev, FrmMain.3 OnUpdateEthDevice). Python 3, standard library only.
+FrmAutoDownload, FrmSynDev, FrmMain.MasterHostAndTms OnUpdateEthDevice). Python 3, standard library only.
 
   RS485 bus (Modbus RTU, CRC-16 0xA001/0xFFFF, low byte first) on a pty pair made by socat: the
       program opens --rtu LINK, this stand-in opens LINK.dev. Real-time read (regs 0..8), scan

@@ -2,7 +2,7 @@
 """Stand-in for the EasyMonitor master hosts (base stations); Python 3 standard library only.
 
 - MH6401 network host over TCP (8-byte commands 55 cc 00 00 00 00 CRClo CRChi):
-  0x57 real-time list (V1 layout: 7-byte entries `addr 00 Th Tl Hh Hl flag`, the layout FrmMain.3.cs reads),
+  0x57 real-time list (V1 layout: 7-byte entries `addr 00 Th Tl Hh Hl flag`, the layout FrmMain.MasterHostAndTms.cs reads),
   0x62 stop (no reply), 0x84 record-file size (11 bytes), 0x83 record-file stream,
   0x81 delete records (one 8-byte reply per connection, [3]=1), 0x85 stop download (8 bytes).
 - 433 MHz serial host on a pty made by socat (--serial LINK): request `HA 08 CRC` is echoed at once,

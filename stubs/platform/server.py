@@ -6,7 +6,7 @@ library only.
   JSON upload API (HttpUtils.HttpHelper.Request; FrmMain UploadAlarmToService, UploadPowerOffToService,
       UploadEquipment, DeleteRemoteEquipment, UplaodHistoryDataToServer): POST <json-base><method>, any
       method name, form body strJSONArray=[...]. Answers {"ResultCode": 1} (--fail: 0).
-  TMS/ZY API (HttpHelper.RequestToObj; FrmMain.3 ThirdParty_DataIntface_*): POST <tms-base>/realtime,
+  TMS/ZY API (HttpHelper.RequestToObj; FrmMain.MasterHostAndTms ThirdParty_DataIntface_*): POST <tms-base>/realtime,
       /alarm (answers code 0) and /history[/appkey/timestamp/sha1] (answers code 200); --fail: code 500.
   SOAP 1.1 document/literal Service.asmx, namespace http://tempuri.org/ (DataIntface.Service;
       FrmAutoDownload.DownLoad_Ser, FrmSynDev): GetOffLineDataV2(ip, addr) returns the records given

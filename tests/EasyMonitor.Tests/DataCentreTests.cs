@@ -56,7 +56,7 @@ namespace EasyMonitor.Tests
             BLLAlarmData bll = new BLLAlarmData(2, conn);
             bll.Add(new AlarmDataInfo { DevName = "Dev A", DevKey = "A", AlarmType = "温度上限", DataValue = 35.7f, DateTime = T0, DevType = "RS485", DevAddress = "1" });
 
-            // FrmMain.9 passes the time parsed back from the list's display text
+            // FrmMain.MenuHandlers passes the time parsed back from the list's display text
             Assert.True(bll.AlarmHandle("温度上限", 35.7f, Convert.ToDateTime(T0.ToString()), "admin", "开窗通风"));
 
             AlarmDataInfo got = Assert.Single(bll.GetModelList(""));
