@@ -4,7 +4,7 @@
 // A DateTime is stored as text "yyyy-MM-dd HH:mm:ss" (sortable, whole seconds), and date
 // literals in the SQL are rewritten to the same form, so both compare as text.
 // A database file that does not exist or is empty gets the tables of Schema.sql, found beside
-// the program (shipped by 005_DataCentre), in place of the .sdf the program expects to find.
+// the program (shipped by DataCentre), in place of the .sdf the program expects to find.
 using System.Collections.Generic;
 using System.Globalization;
 using System.IO;
