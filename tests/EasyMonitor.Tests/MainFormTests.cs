@@ -154,7 +154,7 @@ namespace EasyMonitor.Tests
                 {
                     Assert.Equal("System", Field<ToolStripMenuItem>(en, "menu_Sys").Text);
                     Assert.Equal("Alarm Type", Field<ColumnHeader>(en, "columnHeader2").Text);
-                    // the alarm switches in FrmMain.MailAndDisplay and FrmMain.Designer match these English texts
+                    // the alarm switches in FrmMain.MailAndDisplay and FrmMain.SaveAndAlarms match these English texts
                     Assert.Equal("Upper temperature limit", Lauguage.Lan.GetEn("温度上限"));
                 }
             }
