@@ -164,8 +164,8 @@ namespace EasyMonitor
                 }
             }
             // " and " is added only after an earlier clause, so the condition never starts with
-            // "and".
-            if (sbsql.Length > 0)
+            // "and". The time range is added only while the time filter is checked.
+            if (sbsql.Length > 0 && checkBox1.Checked)
             {
                 // Type 0 uses Access-style #…# date literals and a bracketed [DateTime]; any other
                 // type uses cast(... as datetime) with BETWEEN. Both include the end points.
@@ -178,7 +178,7 @@ namespace EasyMonitor
                     sbsql.Append(" and DateTime between cast('" + ConvterTime(sT) + "' as datetime) and cast('" + ConvterTime(eT) + "' as datetime) ");
                 }
             }
-            else
+            else if (checkBox1.Checked)
             {
                 if (Program.Param.DataBaseType == 0)
                 {

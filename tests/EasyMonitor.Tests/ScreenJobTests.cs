@@ -78,6 +78,15 @@ namespace EasyMonitor.Tests
                 Assert.Equal("共找到0条记录", F<ToolStripStatusLabel>(frm, "lab_findInfo").Text);
             }
 
+            // 查找 with its time filter unchecked: every reading of the checked device, of any day.
+            using (FrmFindHistroyData find = new FrmFindHistroyData())
+            {
+                F<ListView>(find, "listView1").Items[0].Checked = true;
+                F<CheckBox>(find, "checkBox1").Checked = false;
+                find.GetType().GetMethod("btn_OK_Click", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(find, new object[] { null, EventArgs.Empty });
+                Assert.Equal(48, new BLLHistoryData(2, Program.Param.ConnectionString).GetList(find.SqlString).Tables[0].Rows.Count);
+            }
+
             // Opened for one device (the device tree's history item): its readings of the last week are listed.
             BLLHistoryData history = new BLLHistoryData(2, Program.Param.ConnectionString);
             for (int h = 1; h <= 3; h++)
