@@ -1523,7 +1523,7 @@ namespace EasyMonitor
                                     this.num_HumiAdjust.Value = (decimal) info.HumiAdjust;
                                     this.num_SaveFrq.Value = (decimal) info.NormalSaveFrq;
                                     this.num_AlarmFrq.Value = (decimal) info.AlarmSaveFrq;
-                                    this.cmb_SaveMode.SelectedIndex = info.SaveMode;
+                                    this.cmb_SaveMode.SelectedIndex = info.SaveMode - 1;
                                     this.chk_Buzzer.Checked = info.BuzzerEn;
                                     this.listView1.CheckedItems[i].ImageIndex = 1;
                                     this.listView1.CheckedItems[i].SubItems[3].Text = Lauguage.Lan.GetEn("同步成功");
@@ -1557,7 +1557,7 @@ namespace EasyMonitor
                                 buffer2 = CRC.calculateCRC(ref buffer, 6);
                                 buffer[6] = buffer2[0];
                                 buffer[7] = buffer2[1];
-                                if (Communication.WritePort(buffer, ref buffer3, buffer.Length, 0x31, 50) == 0x31)
+                                if (Communication.WritePort(buffer, ref buffer3, 8, 0x31, 50) == 0x31)
                                 {
                                     if (CRC.checkCRC(ref buffer3, 0x31))
                                     {
@@ -1656,7 +1656,7 @@ namespace EasyMonitor
                             buffer2 = CRC.calculateCRC(ref buffer, 6);
                             buffer[6] = buffer2[0];
                             buffer[7] = buffer2[1];
-                            if (Communication.WritePort(buffer, ref buffer3, buffer.Length, 0x2b, 50) == 0x2b)
+                            if (Communication.WritePort(buffer, ref buffer3, 8, 0x2b, 50) == 0x2b)
                             {
                                 if (CRC.checkCRC(ref buffer3, 0x2b))
                                 {
@@ -1920,7 +1920,7 @@ namespace EasyMonitor
                         buffer3 = CRC.calculateCRC(ref buffer2, 0x15);
                         buffer2[0x15] = buffer3[0];
                         buffer2[0x16] = buffer3[1];
-                        int num8 = Communication.WritePort(buffer2, ref buffer, buffer2.Length, 8, Program.Param.CommSetting.AckTime);
+                        int num8 = Communication.WritePort(buffer2, ref buffer, 0x17, 8, Program.Param.CommSetting.AckTime);
                         if (num8 == 8)
                         {
                             if (CRC.checkCRC(ref buffer, 8))
@@ -2211,7 +2211,7 @@ namespace EasyMonitor
                         buffer2 = CRC.calculateCRC(ref buffer, 6);
                         buffer[6] = buffer2[0];
                         buffer[7] = buffer2[1];
-                        int num3 = Communication.WritePort(buffer, ref buffer3, buffer.Length, 7, Program.Param.CommSetting.AckTime);
+                        int num3 = Communication.WritePort(buffer, ref buffer3, 8, 8, Program.Param.CommSetting.AckTime);
                         if (num3 == 8)
                         {
                             if (CRC.checkCRC(ref buffer3, 8))

@@ -1,4 +1,8 @@
 using System;
+using System.Collections.Generic;
+using System.Diagnostics;
+using System.IO;
+using System.IO.Ports;
 using System.Linq;
 using System.Net;
 using System.Net.Sockets;
@@ -54,6 +58,18 @@ namespace EasyMonitor.Tests
         private static object Call(object o, string name, params object[] args)
         {
             return o.GetType().GetMethod(name, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(o, args);
+        }
+
+        // Answers Yes (or OK) to each box the sync form opens.
+        private static System.Windows.Forms.Timer Yes()
+        {
+            System.Windows.Forms.Timer yes = new System.Windows.Forms.Timer { Interval = 50 };
+            yes.Tick += (s, e) =>
+            {
+                Form box = Application.OpenForms.Cast<Form>().LastOrDefault(x => x.Modal);
+                if (box != null && !(box is FrmSynDev)) box.DialogResult = DialogResult.Yes;
+            };
+            return yes;
         }
 
         /// <summary>A UDP logger on 127.0.0.1: answers each Modbus-TCP request with reply(pdu).</summary>
@@ -198,17 +214,12 @@ namespace EasyMonitor.Tests
             Func<byte[], byte[]> reply = p =>
             {
                 if (p[0] == 3 && p[2] == 12)   // regs 12..33: T-top 30.0, T-bottom 0, H-top 80.0, H-bottom 20.0, all enabled
-                    return UdpLogger.Mbap(new byte[] { 3, 44, 0x01, 0x2C, 0, 1, 0, 0, 0, 1, 0x03, 0x20, 0, 1, 0, 0xC8, 0, 1 }.Concat(new byte[28]).ToArray());
+                    return UdpLogger.Mbap(new byte[] { 3, 44, 0x01, 0x2C, 0, 1, 0, 0, 0, 1, 0x03, 0x20, 0, 1, 0, 0xC8, 0, 1 }.Concat(new byte[27]).Concat(new byte[] { 3 }).ToArray());   // save mode 3
                 if (p[0] == 0x10 && p[2] == 12) written = p;
                 if (p[0] == 0x10 && p[2] == 0x24) clock = p;
                 return p[0] == 0x10 ? UdpLogger.Mbap(p.Take(5).ToArray()) : null;
             };
-            System.Windows.Forms.Timer yes = new System.Windows.Forms.Timer { Interval = 50 };
-            yes.Tick += (s, e) =>
-            {
-                Form box = Application.OpenForms.Cast<Form>().LastOrDefault(x => x.Modal);
-                if (box != null && !(box is FrmSynDev)) box.DialogResult = DialogResult.Yes;
-            };
+            System.Windows.Forms.Timer yes = Yes();
             using (UdpLogger logger = new UdpLogger(reply))
             {
                 Program.Param = new Config();
@@ -222,6 +233,7 @@ namespace EasyMonitor.Tests
                     Call(f, "btn_DEV2PC_Click", null, EventArgs.Empty);
                     Assert.Equal(30f, info.TempTopAlarmValue);
                     Assert.Equal(80f, info.HumiTopAlarmValue);
+                    Assert.Equal(2, Field<ComboBox>(f, "cmb_SaveMode").SelectedIndex);   // the third save mode
 
                     info.TempTopAlarmValue = 8f;
                     Call(f, "btn_PC2DEV_Click", null, EventArgs.Empty);
@@ -235,6 +247,68 @@ namespace EasyMonitor.Tests
                 Assert.Equal(new byte[] { 0x01, 0x4F }, written.Skip(6).Take(2));
                 Assert.Equal(DateTime.Now.Year - 2000, clock[9]);
                 Program.Param = new Config();
+            }
+        }
+
+        [Fact]
+        public void SyncSerial_AfterUdpLogger_SendsOnlyItsFrame_ClearTakesTheWholeEcho()
+        {
+            // An RS485 logger on a socat pty: it keeps each request and echoes its head a byte at a time, as a line paces it.
+            string link = Path.Combine(Path.GetTempPath(), "em-syn-" + Guid.NewGuid().ToString("N"));
+            Process socat = Process.Start("socat", "pty,raw,echo=0,link=" + link + " pty,raw,echo=0,link=" + link + ".dev");
+            List<byte[]> requests = new List<byte[]>();
+            try
+            {
+                for (int i = 0; i < 100 && !File.Exists(link + ".dev"); i++) Thread.Sleep(50);
+                using (SerialPort device = new SerialPort(link + ".dev"))
+                using (UdpLogger logger = new UdpLogger(p => UdpLogger.Mbap(p.Take(5).ToArray())))
+                {
+                    device.Open();
+                    new Thread(() =>
+                    {
+                        try
+                        {
+                            while (true)
+                            {
+                                while (device.BytesToRead == 0) Thread.Sleep(2);
+                                Thread.Sleep(20);
+                                byte[] req = new byte[device.BytesToRead];
+                                device.Read(req, 0, req.Length);
+                                lock (requests) requests.Add(req);
+                                foreach (byte b in Rtu(req.Take(6).ToArray())) { device.Write(new[] { b }, 0, 1); Thread.Sleep(5); }
+                            }
+                        }
+                        catch (Exception) { }
+                    }) { IsBackground = true }.Start();
+
+                    Program.Param = new Config();
+                    Program.Param.CommSetting.AckTime = 500;
+                    Communication.InitPort();
+                    Communication.PortName = link;
+                    ModuleInfo udp = new ModuleInfo { Key = "a", DevName = "TP_1", DevType = DeviceModel.DeviceType.TP501E, IPAddress = "127.0.0.1", Port = logger.Port };
+                    ModuleInfo rtu = new ModuleInfo { Key = "b", DevName = "THD_1", DevType = DeviceModel.DeviceType.THD_HM, Address = 1 };
+                    Program.Param.Controls.Add(udp.Key, udp);
+                    Program.Param.Controls.Add(rtu.Key, rtu);
+                    System.Windows.Forms.Timer yes = Yes();
+                    using (FrmSynDev f = new FrmSynDev())
+                    {
+                        f.CreateControl();
+                        ListView list = Field<ListView>(f, "listView1");
+                        list.Items[0].Checked = list.Items[1].Checked = true;
+                        yes.Start();
+                        Call(f, "btn_SynTime_Click", null, EventArgs.Empty);
+                        Call(f, "btn_DeleteData_Click", null, EventArgs.Empty);
+                        yes.Stop();
+                        lock (requests) Assert.Equal(new[] { 23, 8 }, requests.Select(r => r.Length));   // the clock frame, then the clear frame
+                        Assert.Equal(1, list.Items[1].ImageIndex);
+                    }
+                }
+            }
+            finally
+            {
+                Communication.InitPort();
+                Program.Param = new Config();
+                socat.Kill();
             }
         }
     }
