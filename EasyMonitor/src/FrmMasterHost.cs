@@ -800,6 +800,7 @@ namespace EasyMonitor
                             case Module.DeviceModel.HostModel.网络:
                                 for (int j = 0; j < Program.Param.MasterHost.Count; j++)
                                 {
+                                    if (Program.Param.MasterHost[j].MasterHostIP != listView1.Items[i].Text || Program.Param.MasterHost[j].Port.ToString() != listView1.Items[i].SubItems[1].Text) continue;
                                     try
                                     {
                                         listView1.Items[i].SubItems[4].Text = Lauguage.Lan.GetEn("正在连接主机");
@@ -913,6 +914,7 @@ namespace EasyMonitor
             BLLAlarmData bllalarm = new BLLAlarmData(Program.Param.DataBaseType, Program.Param.ConnectionString);
             for (int i = 0; i < t.RecordList.Count; i++)
             {
+                tmp = new Module.ModuleInfo();
                 for (int j = 0; j < Program.Param.Controls.Count; j++)
                 {
                     if (Program.Param.Controls.Values[j].ParentID == t.IP && Program.Param.Controls.Values[j].DevType == Module.DeviceModel.DeviceType.无线节点)
@@ -1310,6 +1312,7 @@ namespace EasyMonitor
                         this.BeginInvoke(new DeletedataDeal(OnDelateDataDeal), new object[] { Lauguage.Lan.GetEn("删除失败"), obj1[2] });
                     }
                 }
+                client.Close();
             }
             catch
             {

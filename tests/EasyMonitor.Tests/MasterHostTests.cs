@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Net;
@@ -21,6 +22,8 @@ namespace EasyMonitor.Tests
             public int Port;
             public volatile bool Mute;
             public byte[] Records = new byte[0];
+            public int Served;                   // connections taken
+            public volatile bool DeleteClosed;   // the program closed a connection it deleted through
 
             public FakeHost()
             {
@@ -33,6 +36,7 @@ namespace EasyMonitor.Tests
             {
                 byte[] cmd = new byte[8];
                 bool deleted = false;
+                Interlocked.Increment(ref Served);
                 try
                 {
                     NetworkStream s = c.GetStream();
@@ -50,6 +54,7 @@ namespace EasyMonitor.Tests
                         }
                         if (r != null) s.Write(r, 0, r.Length);
                     }
+                    DeleteClosed = deleted;
                 }
                 catch { }
                 c.Close();
@@ -178,6 +183,40 @@ namespace EasyMonitor.Tests
                 Assert.Contains(FrmMain.SaveDataBuff.ToArray(), h => h.TempValue == 23.5f && h.DateTime == new DateTime(2024, 5, 1, 10, 0, 0) && h.DevKey == node.Key);
                 Assert.Contains(FrmMain.SaveDataBuff.ToArray(), h => h.TempValue == 21.0f && h.DevKey != node.Key && h.DevName != node.DevName);
                 Assert.True(new DataCentre.BLLAlarmData(2, Program.Param.ConnectionString).DataExist(new DateTime(2024, 5, 1, 10, 5, 0), "", "", "1"));
+            }
+        }
+
+        /// <summary>FrmMasterHost: 上传数据 downloads the checked host alone, each record under its own node; 数据库 (delete) closes its connection.</summary>
+        [Fact]
+        public void HostForm_DownloadsTheCheckedHost_RecordsUnderTheirOwnNode_DeleteClosesItsConnection()
+        {
+            const string lines = "0 2024-05-02 10:00:00 23.5 55.0 1 1\r\n0 2024-05-02 10:01:00 21.0 50.0 1 9\r\n";
+            using (FakeHost checkedHost = new FakeHost { Records = Encoding.ASCII.GetBytes(lines) })
+            using (FakeHost otherHost = new FakeHost())
+            {
+                Program.Param = new Module.Config { DataBaseType = 2, ConnectionString = "Data Source=" + Path.Combine(Path.GetTempPath(), Guid.NewGuid() + ".sdf") };
+                Program.Param.MasterHost = new List<Module.MasterHostInfo> { new Module.MasterHostInfo { MasterHostIP = "127.0.0.1", Port = checkedHost.Port },
+                    new Module.MasterHostInfo { MasterHostIP = "127.0.0.1", Port = otherHost.Port } };
+                Module.ModuleInfo node = new Module.ModuleInfo { DevName = "二号节点", DevType = Module.DeviceModel.DeviceType.无线节点, ParentID = "127.0.0.1", Address = 1 };
+                Program.Param.Controls.Add(node.Key, node);
+                FrmMain.SaveDataBuff.Clear();
+                using (FrmMasterHost f = new FrmMasterHost())
+                {
+                    IntPtr handle = f.Handle;
+                    ((ListView)typeof(FrmMasterHost).GetField("listView1", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(f)).Items[0].Checked = true;
+                    typeof(FrmMasterHost).GetMethod("tool_UploadData_Click", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(f, new object[] { null, EventArgs.Empty });
+                    for (int i = 0; i < 200 && FrmMain.SaveDataBuff.Count < 2; i++) { Application.DoEvents(); Thread.Sleep(25); }
+                    Module.HistoryDataInfo[] saved = FrmMain.SaveDataBuff.ToArray();
+                    FrmMain.SaveDataBuff.Clear();
+                    Assert.Equal(0, otherHost.Served);
+                    Assert.Equal(node.Key, saved.Single(h => h.TempValue == 23.5f).DevKey);
+                    Assert.NotEqual(node.DevName, saved.Single(h => h.TempValue == 21.0f).DevName);
+
+                    typeof(FrmMasterHost).GetMethod("delMasterData", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(f, new object[] { "127.0.0.1:" + checkedHost.Port + ":0" });
+                    for (int i = 0; i < 40 && !checkedHost.DeleteClosed; i++) Thread.Sleep(25);
+                    Assert.True(checkedHost.DeleteClosed);
+                }
+                Program.Param = new Module.Config();
             }
         }
     }
